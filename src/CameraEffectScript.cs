@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class CameraEffectScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		Effect ();
+	}
+
+	public void Effect() {
+		//ブルーム
+		if (SystemScript.bloom) { //SystemScriptで定義しているほうのbloomに置き換え
+			((Behaviour)GetComponent<Bloom> ()).enabled = true;
+			GetComponent<Camera> ().hdr = true;
+		} else {
+			((Behaviour)GetComponent<Bloom> ()).enabled = false;
+			GetComponent<Camera> ().hdr = false;
+		}
+
+		//アンチエイリアス
+		if (SystemScript.antialiasing) {
+			((Behaviour)GetComponent<AntialiasingAsPostEffect> ()).enabled = true;
+		} else {
+			((Behaviour)GetComponent<AntialiasingAsPostEffect> ()).enabled = false;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CirnoPointScript : MonoBehaviour
+{
+
+    void OnDrawGizmos()
+    {
+        Gizmos.color = Color.blue;
+        Gizmos.DrawSphere(transform.position, 0.5f);
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class RoomPositionScript : MonoBehaviour
+{
+	void Start ()
+    {
+	
+	}
+	
+	void Update ()
+    {
+	
+	}
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class TestClass
+{
+    public static int aaa = 1;
+
+}
