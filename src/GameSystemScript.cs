@@ -125,7 +125,7 @@ public class GameSystemScript : MonoBehaviour {
 	
 	public enum PLACEKIND {NOTHING = 0,ROOM = 1,AREA = 2,STAGE = 3};
 	
-	public enum DOLLACTIONSTATUS {INITIALIZE = 0,INITIALIZE2 = 1,FREE = 2,FOLLOW = 3,ITHAS0 = 4,ITHAS = 5,THROW = 6,ATTACK = 7,ATTACK_BARRICADE = 8,CONVEYANCE = 9,DISAPPEAR = 10,DISAPPEAR2 = 11,ENEMYTAKE = 12,TEST = 13,QUAKE = 14};
+	public enum DOLLACTIONSTATUS {INITIALIZE = 0,INITIALIZE2 = 1,FREE = 2,FOLLOW = 3,ITHAS0 = 4,ITHAS = 5,THROW = 6,ATTACK = 7,ATTACK_BARRICADE = 8,CONVEYANCE = 9,DISAPPEAR = 10,DISAPPEAR2 = 11,ENEMYTAKE = 12,TEST = 13,QUAKE = 14,D110 = 110};
 	
 	public enum DOLLACTIONSTATUS2 {NORMAL = 0,FIRE0 = 1,FIRE = 2,FIRE2 = 3};
 	
@@ -133,6 +133,8 @@ public class GameSystemScript : MonoBehaviour {
 	
 	public enum DOLLACTIONSTATUS4 {NORMAL = 0,ICE0 = 1,ICE = 2,ICE2 = 3};
 	
+	public enum BOSS {NITORI = 4,KISUME = 6};
+
 	public enum DOLLKIND {NOTHING = 0,SHANGHAI = 1,HOURAI = 2,LONDON = 3,OEDO = 4,GOLYAT = 5};
 	
 	public enum ENEMYKIND {KEDAMA_SMALL = 0,KEDAMA_MIDDLE = 1,BAKEBAKE = 2,ZAKOFAIRY = 3,KEDAMA_LARGE = 4,MUSHROOM_SMALL = 5,MUSHROOM_LARGE = 6};
@@ -2414,7 +2416,7 @@ public class GameSystemScript : MonoBehaviour {
 		return dataDir;
 	}	
 	//人形とプレイヤーシナリオ時のターゲット確定
-	public static float TargetSelect(ref GameObject target,Transform transform2,GameObject player)
+	public static float TargetSelect(ref GameObject target,Transform transform2,GameObject player = null)
 	{
 		
 		int cnt = dollExistArray.Count;

@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections;
+
+public class DollLaserAttackScript : MonoBehaviour {
+
+	public GameSystemScript.DOLLKIND DollKind;
+}

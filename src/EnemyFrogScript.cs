@@ -1,0 +1,11 @@
+using UnityEngine;
+using System.Collections;
+
+public class EnemyFrogScript : EnemyBasicClass {
+
+	protected bool destroyFlg;
+
+	public bool DestroyFlg {
+		get { return destroyFlg; }
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using System.Collections;
+
+public class EnemyHitodamaScript : EnemyBasicClass {
+
+	public void Dead() {
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+using System.Collections;
+
+public class EnemyMushroomScript : EnemyBasicClass {
+}
