@@ -54,13 +54,13 @@ namespace UnityEngine {
 	}
 
 	public static class Input {
-		static readonly HashSet<string> held = new HashSet<string>(), before = new HashSet<string>(), pressOnce = new HashSet<string>();
-		static readonly HashSet<string> keys = new HashSet<string>(), keysBefore = new HashSet<string>();
+		static readonly HashSet<string> held = new HashSet<string>(), pressOnce = new HashSet<string>();
+		static readonly HashSet<string> keys = new HashSet<string>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static bool resetThisFrame;
 		static HashSet<string> frameHeld = new HashSet<string>();
 
-		internal static void Reset () { held.Clear(); before.Clear(); pressOnce.Clear(); keys.Clear(); keysBefore.Clear(); axes.Clear(); frameHeld.Clear(); }
+		internal static void Reset () { held.Clear(); pressOnce.Clear(); keys.Clear(); axes.Clear(); frameHeld.Clear(); prevHeld.Clear(); frameKeys.Clear(); prevKeys.Clear(); }
 
 		/// <summary>Holds a button down (true) or lets it go (false) from the next frame on.</summary>
 		public static void SetButton (string name, bool down) { if (down) held.Add(name); else held.Remove(name); }

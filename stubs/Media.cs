@@ -128,8 +128,6 @@ namespace UnityEngine {
 			foreach (var kv in states) a.states[kv.Key] = new AnimationState { name = kv.Key, length = kv.Value.length, speed = kv.Value.speed };
 			return a;
 		}
-		public Animation () { }
-		Animation (bool copy) { }
 	}
 
 	public class Renderer : Component {
