@@ -281,6 +281,7 @@ public class FileManager : MonoBehaviour {
 			if (!GameSystemScript.oldButton2 && Input.GetButton("Fire2")) {
 				// 元に戻す
 				SystemScript.volumeBGM = volumeBGMBk;
+				audio.volume = SystemScript.volumeBGM;
 				SystemScript.volumeSE = volumeSEBk;
 				SystemScript.tutorial = tutorialBk;
 				SystemScript.minimap = minimapBk;
@@ -342,6 +343,7 @@ public class FileManager : MonoBehaviour {
 					GameSystemScript.DataInitialize();
 					
 					GameSystemScript.selectFileNo = index;
+					GameSystemScript.gameStartTime = Time.time;
 					if( fileExist[GameSystemScript.selectFileNo] ) {
 						GameSystemScript.DataInitialize();
 						GameSystemScript.LoadData(GameSystemScript.selectFileNo);
@@ -350,7 +352,6 @@ public class FileManager : MonoBehaviour {
 						GameSystemScript.SaveData(GameSystemScript.selectFileNo);
 					}
 					
-					GameSystemScript.gameStartTime = Time.time;
 			
 					fadeoutFlg = true;
 				}
@@ -578,6 +579,7 @@ public class FileManager : MonoBehaviour {
 			GUI.Label(new Rect(500, 80, 500, 100), "オプションモード");
 			
 			SystemScript.volumeBGM = GUI.HorizontalSlider(new Rect(650, 150, 420, 60), SystemScript.volumeBGM, 0.0f, 1.0f);
+			audio.volume = SystemScript.volumeBGM;
 			SystemScript.volumeSE = GUI.HorizontalSlider(new Rect(650, 190, 420, 40), SystemScript.volumeSE, 0.0f, 1.0f);
 
 			
