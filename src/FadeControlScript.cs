@@ -18,6 +18,7 @@ public class FadeControlScript : MonoBehaviour {
 
 	//音のフェードアウト
 	private AudioSource fadeAudio;
+	private AudioClip fadeClip;
 	private float audioVolume;
 	private float audioTime;
 	private float audioStartTime;
@@ -49,6 +50,7 @@ public class FadeControlScript : MonoBehaviour {
 			return;
 		}
 		fadeAudio = audioSource;
+		fadeClip = audioSource.clip;
 		audioVolume = audioSource.volume;
 		audioTime = time;
 		audioStartTime = Time.time;
@@ -63,6 +65,10 @@ public class FadeControlScript : MonoBehaviour {
 			}
 		}
 
+		//別の曲に替わったらフェードアウトをやめる
+		if(fadeAudio != null && fadeAudio.clip != fadeClip){
+			fadeAudio = null;
+		}
 		if(fadeAudio != null){
 			float rate = audioTime <= 0 ? 1 : (Time.time - audioStartTime) / audioTime;
 			fadeAudio.volume = audioVolume * Mathf.Clamp01(1 - rate);
