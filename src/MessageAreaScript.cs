@@ -17,7 +17,7 @@ public class MessageAreaScript : MonoBehaviour
 	
 	void Start ()
 	{
-
+		ActionScript.ActionScriptLoad();
 	}
 	
 	void Update ()
