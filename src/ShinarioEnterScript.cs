@@ -59,7 +59,7 @@ public class ShinarioEnterScript : MonoBehaviour
         if( Application.loadedLevelName == "Floor5Hakugyokurou" ){
           // Bossリストにまだボスがいて白玉楼クリアで白玉楼シンアリオ⑤出現
           if( !GameDataScript.bossList.Contains( 5 ) && GameDataScript.shinarioEndList.Contains (31) )
-            ShinarioScript2.SystemOn( 14 );
+            ShinarioScript2.SystemOn( 16 );
           // 白玉楼に入る
           ShinarioScript.ShinarioAdd( 31 ); // 白玉楼に入る
           delFlg = true;

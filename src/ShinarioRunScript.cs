@@ -466,7 +466,7 @@ public class ShinarioRunScript : MonoBehaviour {
 
 				case GameSystemScript.SHINARIO_KIND.SE:
 					AudioClip seSound = shinario.clip;
-					AudioSource.PlayClipAtPoint(seSound, Vector3.zero);
+					AudioSource.PlayClipAtPoint(seSound, Vector3.zero, SystemScript.volumeSE);
 					break;
 
 				case GameSystemScript.SHINARIO_KIND.MARISACREATE:

@@ -506,7 +506,7 @@ public class ShinarioScript : MonoBehaviour
 			ShinarioScript2.Character(2,"Yuyuko",720, 0);
 			ShinarioScript2.MessageAdd(2,"負けたわー。");
 			ShinarioScript2.Character (1,"Alice_Sad_L",200,0);
-			ShinarioScript2.MessageAdd(2,"勝ったわ。負けた方が余裕ありそうなのがなんか癪だけど。");
+			ShinarioScript2.MessageAdd(1,"勝ったわ。負けた方が余裕ありそうなのがなんか癪だけど。");
 			ShinarioScript2.SubCameraOff();
 			break;
 
