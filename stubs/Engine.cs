@@ -215,7 +215,7 @@ namespace UnityEngine {
 				string path = name.TrimStart('/');
 				string root = path.Split('/')[0], rest = path.Substring(root.Length).TrimStart('/');
 				foreach (var g in Engine.Live()) {
-					if (g.transform.parent != null || g.name != root) continue;
+					if ((name[0] == '/' && g.transform.parent != null) || g.name != root) continue;
 					Transform t = rest.Length == 0 ? g.transform : g.transform.Find(rest);
 					if (t != null && t.go.activeInHierarchy) return t.go;
 				}
