@@ -218,6 +218,8 @@ public class PlayerScript : MonoBehaviour
 
 		alice = this.gameObject.transform.Find("Alice_Model").gameObject;
 		_animation = alice.GetComponent<Animation>();
+		_animation.Play(motion_ShanghaiOut.name);		//0-shanghai 1-start 2-end
+		GameSystemScript.shanghaiOutFlg = 1;
 
 		audioS = this.gameObject.transform.Find("AudioS").gameObject;
 		camera = GameObject.FindWithTag("MainCamera");
@@ -411,6 +413,9 @@ public class PlayerScript : MonoBehaviour
 			fadeControlScript.AudioFadeout(fadeoutAudio, 1f);
 		}
 
+		if (GameSystemScript.shanghaiOutFlg == 1 && !_animation.IsPlaying(motion_ShanghaiOut.name)) {
+			GameSystemScript.shanghaiOutFlg = 2;
+		}
 		Menu();
 		ExistDollNum();		//数を数える
 
