@@ -1084,7 +1084,7 @@ public class GameSystemScript : MonoBehaviour {
 			case DOLLKIND.OEDO :	
 				body = dollObject.transform.Find("Oedo_Model/zCenter/zKosi").gameObject;break;
 			case DOLLKIND.GOLYAT :	
-				body = dollObject.transform.Find("golyat_Model/zCenter/zKosi").gameObject;break;
+				body = dollObject.transform.Find("Golyat_Model/zCenter/zKosi").gameObject;break;
 			}	
 			dollExistBodyArray.Add(body);
 		}
