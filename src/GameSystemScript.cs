@@ -1917,7 +1917,7 @@ public class GameSystemScript : MonoBehaviour {
 				case GameSystemScript.DOLLKIND.LONDON: no = 2;break;
 
 				}
-				GameDataScript.dollLostNum[no]++;
+				if(no >= 0) GameDataScript.dollLostNum[no]++;
 				dollScript.ExistFlg = false;
 				AudioSource.PlayClipAtPoint(sePichu,doll.transform.position , SystemScript.volumeSE);
 				if(dollScript.ActionStatus == DOLLACTIONSTATUS.ITHAS)
