@@ -28,6 +28,7 @@ public static class World {
 		SystemScript.tutorial = story;
 		SystemScript.voiceFlg = true;
 		GameSystemScript.titleStartFlg = true;
+		GameSystemScript.YajirusiTexSet();	// as the file screen loads it
 		GameSystemScript.DataInitialize();
 		GameSystemScript.DayStartInitialize();
 		if (!story) { GameDataScript.shinarioEndList.Add(1); GameDataScript.shinarioEndList.Add(22); }
@@ -134,7 +135,7 @@ public static class World {
 		s.dollLondonPrefab = Doll("London", K.LONDON, "London_Model");
 		s.dollOedoPrefab = Doll("Oedo", K.OEDO, "Oedo_Model");
 		s.dollGolyatPrefab = Doll("Golyat", K.GOLYAT, "Golyat_Model");
-		var kept = new[] { "dollEffect", "enemyEffect", "dollIce", "dollFire", "dollPoison", "itemStarEffect", "itemMark", "marisa", "P_Mark", "B_Mark", "Ten_Mark", "archiveMemo" };
+		var kept = new[] { "dollEffect", "enemyEffect", "dollIce", "dollFire", "dollPoison", "itemStarEffect", "itemMark", "marisa", "P_Mark", "B_Mark", "Ten_Mark", "archiveMemo", "dollBullet", "dollLaser" };
 		foreach (var f in typeof(GamePrefabScript).GetFields()) {
 			string n = char.ToUpper(f.Name[0]) + f.Name.Substring(1);
 			if (f.FieldType == typeof(GameObject) && f.GetValue(s) == null) f.SetValue(s, Array.IndexOf(kept, f.Name) >= 0 ? Prefab(n) : Effect(n));
@@ -167,15 +168,16 @@ public static class World {
 		ds.sittingAnimation = Clip("sitting"); ds.carryAnimation = Clip("carry"); ds.throwAnimation = Clip("throw");
 		ds.attackAnimation = Clip("attack"); ds.pokapokaAnimation = Clip("pokapoka");
 		Anim(Node(model, d), "idle", "move", "fly", "shot", "sitting", "carry", "throw", "attack", "pokapoka");
+		d.transform.Find(model).GetComponent<Animation>().AddClip(new AnimationClip { length = 1.5f }, "attack");
 		Node(model + "/zCenter/zKosi", d, new Vector3(0, 0.3f, 0));
 		Box(Node("Mesh", d, Vector3.zero, "Doll2", DollLayer), new Vector3(0.3f, 0.6f, 0.3f), false).center = new Vector3(0, 0.3f, 0);
 		Sphere(Node("DollTouchAlice", d), 0.5f).gameObject.AddComponent<DollTouchAliceScript>();
 		var hit = Effect("EnemyDamageEffect");
 		if (model == "ShanghaiLance_Model" || model == "ShanghaiShield_Model") {
-			Box(Node("DollTouchLance", d), new Vector3(1, 1, 2), true).center = new Vector3(0, 0.3f, 1);
+			Box(Node("DollTouchLance", d), new Vector3(0.6f, 0.6f, 1.5f), true).center = new Vector3(0, 0.3f, 0.75f);
 			d.transform.Find("DollTouchLance").gameObject.AddComponent<DollTouchLanceScript>();
-			var lance = Node(model + "/zCenter/zKosi/zArm_R_/zLance/LanceAttack", d, new Vector3(0, 0.3f, 0.5f));
-			Box(lance, new Vector3(0.3f, 0.5f, 1.5f), true);
+			var lance = Node(model + "/zCenter/zKosi/zArm_R_/zLance/LanceAttack", d, new Vector3(0, 0, 0.9f));
+			Box(lance, new Vector3(0.3f, 0.6f, 1.6f), true);
 			lance.AddComponent<LanceAttackScript>().enemyDamageEffectPrefab = hit;
 		} else if (kind != K.OEDO && kind != K.GOLYAT) {
 			Box(Node("PokapokaAttack", d), new Vector3(0.6f, 0.6f, 0.8f), true).center = new Vector3(0, 0.3f, 0.4f);
