@@ -22,7 +22,13 @@ namespace UnityEngine {
 		public Bounds bounds {
 			get {
 				Vector3 s = transform.lossyScale, e = Extents;
-				return new Bounds(transform.TransformPoint(center), new Vector3(Mathf.Abs(e.x * s.x), Mathf.Abs(e.y * s.y), Mathf.Abs(e.z * s.z)) * 2);
+				e = new Vector3(Mathf.Abs(e.x * s.x), Mathf.Abs(e.y * s.y), Mathf.Abs(e.z * s.z));
+				if (this is BoxCollider) {	// a turned box: the world box around it
+					Quaternion r = transform.rotation;
+					Vector3 x = r * new Vector3(e.x, 0, 0), y = r * new Vector3(0, e.y, 0), z = r * new Vector3(0, 0, e.z);
+					e = new Vector3(Mathf.Abs(x.x) + Mathf.Abs(y.x) + Mathf.Abs(z.x), Mathf.Abs(x.y) + Mathf.Abs(y.y) + Mathf.Abs(z.y), Mathf.Abs(x.z) + Mathf.Abs(y.z) + Mathf.Abs(z.z));
+				}
+				return new Bounds(transform.TransformPoint(center), e * 2);
 			}
 		}
 		internal bool Live { get { return enabled && !destroyed && gameObject.activeInHierarchy && !gameObject.IsPrefab; } }
