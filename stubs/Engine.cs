@@ -399,7 +399,7 @@ namespace UnityEngine {
 			Time.time += step;
 			Time.frameCount++;
 			Input.NextFrame();
-			foreach (var g in Live()) if (g.activeInHierarchy) AwakeTree(g);
+			foreach (var g in Live()) if (g.transform.parent == null) AwakeTree(g);
 			foreach (var b in Behaviours()) {
 				if (!b.started && b.enabled && b.go.activeInHierarchy) {
 					b.started = true;
