@@ -189,11 +189,11 @@ public static class World {
 	}
 
 	// ---- things to hit ----
-	/// <summary>A barricade (300 HP) with its "Position/Position1..7" spots on the side facing -z.</summary>
+	/// <summary>A barricade (300 HP) facing -z with its "Position/Position1..7" spots (the dolls' aims) inside it.</summary>
 	public static BarricadeScript Barricade (Vector3 at, GameSystemScript.BARRICADETYPE type = GameSystemScript.BARRICADETYPE.GREEN, int no = 0) {
 		var b = Node("Barricade", null, at, "Barricade", BarricadeLayer);
 		Box(b, new Vector3(3, 3, 0.5f), false).center = new Vector3(0, 1, 0);
-		for (int i = 1; i <= 7; i++) Node("Position/Position" + i, b, new Vector3(-1.5f + (i - 1) * 0.5f, 0, -0.6f));
+		for (int i = 1; i <= 7; i++) Node("Position/Position" + i, b, new Vector3(-1.2f + (i - 1) * 0.4f, 0, 0));
 		var s = b.AddComponent<BarricadeScript>();
 		s.type = type; s.no = no; s.barricadeCrash = Effect("BarricadeCrash");
 		return s;
