@@ -108,8 +108,8 @@ public static class World {
 		target.AddComponent<TargetCursorScript>().effect = Effect("TargetCursorEffect");
 		var slots = Node("DollPosition", p);
 		for (int i = 0; i < 110; i++) {
-			var slot = Node("DollPosition" + i.ToString("000"), slots, new Vector3(new[] { 0, -0.5f, 0.5f, -1, 1 }[i % 5], 0, -0.8f - i / 5 * 0.6f));
-			if (i == 0) { Box(slot, new Vector3(0.6f, 2, 0.6f), true).enabled = false; slot.AddComponent<DollThrowPointScript>(); }
+			var slot = Node("DollPosition" + i.ToString("000"), slots, new Vector3(new[] { 0, -1, 1, -2, 2 }[i % 5], 0, -0.8f - i / 5 * 0.8f));
+			if (i == 0) { Box(slot, new Vector3(0.8f, 2, 1.4f), true).enabled = false; slot.AddComponent<DollThrowPointScript>(); }	// the dolls stop 0.5 short
 		}
 		var ps = p.AddComponent<PlayerScript>();
 		ps.commandAnimation = Clip("command"); ps.backCommandAnimation = Clip("backCommand"); ps.yarareAnimation = Clip("yarare");
