@@ -180,4 +180,38 @@ public class PartyTests {
 		Assert.Contains(" 25/ 70", GUI.Texts);
 		Assert.True(errors.Count == 0, string.Join("\n", errors.Take(3)));
 	}
+
+	[Fact]
+	public void LondonHitsInMeleeTheLanceStabsAndTheGolyatQuakes () {
+		World.Start();
+		World.Party(1, K.LONDON);
+		World.Party(1, K.SHANGHAI, 4, 1);
+		GameDataScript.golyatNum = 1;
+		Engine.log = s => errors.Add(s);
+		var p = World.Enter("Area");
+		var barricade = World.Barricade(new Vector3(0, 0, 2.5f));
+		var kedama = World.Kedama(new Vector3(-4.5f, 0, 0));
+		var hits = new List<int>();
+		int hp = 300;
+		System.Func<bool> track = () => { if (barricade.Hp != hp) { hits.Add(hp - barricade.Hp); hp = barricade.Hp; } return false; };
+		var london = Throw();
+		Assert.Equal(S.ATTACK, london.ActionStatus);
+		Play.Until(track, 2.5f);
+		var lance = Throw();
+		Assert.Equal("ShanghaiLance(Clone)", lance.name);
+		Play.Until(track, 4);
+		Assert.Equal(2, hits[0]);									// London thrown
+		Assert.Contains(3, hits);									// London's melee
+		Assert.Contains(4, hits);									// the lance
+
+		Input.SetAxis("Horizontal", -1);							// face the kedama, throw the Golyat
+		Engine.Run(0.3f);
+		Input.SetAxis("Horizontal", 0);
+		var golyat = Throw();
+		Assert.True(Play.Until(() => kedama.Hp < 70, 1));
+		Assert.Equal(25, kedama.Hp);								// 45 from the quake
+		Assert.Equal(0, GameDataScript.golyatNum);
+		Assert.True(Play.Until(() => golyat == null, 1));
+		Assert.True(errors.Count == 0, string.Join("\n", errors.Take(3)));
+	}
 }
