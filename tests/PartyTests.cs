@@ -214,4 +214,55 @@ public class PartyTests {
 		Assert.True(Play.Until(() => golyat == null, 1));
 		Assert.True(errors.Count == 0, string.Join("\n", errors.Take(3)));
 	}
+
+	static GameObject Trigger<T> (string name, Vector3 at, float size) where T : Component {
+		var g = World.Node(name, null, at);
+		World.Box(g, new Vector3(size, 2, size), true).center = new Vector3(0, 1, 0);
+		g.AddComponent<T>();
+		return g;
+	}
+	static void Shoot (DollScript doll) {						// an enemy's shot that hits the doll
+		var b = World.Node("EnemyBullet", null, doll.transform.position);
+		World.Sphere(b, 0.3f);
+		var s = b.AddComponent<EnemyBulletScript>();
+		s.Damage = 4; s.StartFlg = true;
+	}
+
+	[Fact]
+	public void FireBurnsAliceAndTheDollsAShotKillsADollTheRestAreaHeals () {
+		var p = Area(3, K.OEDO);
+		Trigger<EnemyHitodamaAttackScript>("HitodamaFire", new Vector3(0, 0, 3), 2);
+		Input.SetAxis("Vertical", 1);								// walk through the fire
+		Engine.Run(1.2f);
+		Input.SetAxis("Vertical", 0);
+		Engine.Run(2.5f);
+		Assert.InRange(GameDataScript.playerHp, 1, 9);
+		Assert.Contains(GameDataScript.playerHp.ToString().PadLeft(2) + "/10", GUI.Texts);
+		var burning = All().Where(d => d.ActionStatus2 == GameSystemScript.DOLLACTIONSTATUS2.FIRE).ToList();
+		Assert.Equal(3, burning.Count);								// the Oedo does not burn
+		Assert.All(burning, d => { Assert.Equal(S.FREE, d.ActionStatus); Assert.InRange(d.Hp, 1, 3); });
+		Assert.Equal(3, Engine.Objects.Count(o => o.name == "DollFire(Clone)"));
+		Input.Press("Fire2");										// gathered, the fire goes out
+		Assert.True(Play.Until(() => burning.All(d => d.ActionStatus == S.FOLLOW && d.ActionStatus2 == GameSystemScript.DOLLACTIONSTATUS2.NORMAL), 1));
+		Engine.Frame();
+		Assert.Equal(0, Engine.Objects.Count(o => o.name == "DollFire(Clone)"));
+
+		var rest = Trigger<RestAreaScript>("RestArea", p.transform.position, 8).GetComponent<RestAreaScript>();
+		rest.healPlayerEffect = rest.healAreaEffect = rest.healDollEffect = World.Effect("Heal");
+		Assert.True(Play.Until(() => GameDataScript.playerHp == 10 && burning.All(d => d.Hp == 4), 10));
+		Object.Destroy(rest.gameObject);
+
+		var lost = burning[0];										// a shot kills a doll
+		Shoot(lost);
+		Assert.True(Play.Until(() => Engine.Objects.Any(o => o.name == "ShanghaiDisappearEffect(Clone)"), 2));
+		Assert.True(lost == null);
+		Assert.Equal(1, GameDataScript.dollLostNum[0]);
+		Engine.Frame();
+		Assert.Equal(2, GameSystemScript.dollExistCount);			// the HUD's count
+		var oedo = All().Single(d => d.dollKind == K.OEDO);		// and an Oedo, which no slot counts
+		Shoot(oedo);
+		Assert.True(Play.Until(() => oedo == null, 2));
+		Assert.Equal(new[] { 1, 0, 0 }, GameDataScript.dollLostNum);
+		Assert.True(errors.Count == 0, string.Join("\n", errors.Take(3)));
+	}
 }
