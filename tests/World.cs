@@ -15,6 +15,7 @@ public static class World {
 	/// as seen. Returns the temporary home.</summary>
 	public static string Start (bool story = false) {
 		string home = Play.Fresh();
+		Engine.log = s => Console.WriteLine(s);
 		foreach (var f in typeof(GameSystemScript).GetFields(BindingFlags.Static | BindingFlags.Public))
 			if (f.FieldType == typeof(GameObject)) f.SetValue(null, null);	// prefab slots from an earlier start
 		prefabs = null;
