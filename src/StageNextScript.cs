@@ -383,7 +383,7 @@ public class StageNextScript : MonoBehaviour {
 	}
 	
 	IEnumerator Time2(float time) {
-		GameSystemScript.isControllable = false;
+		GameSystemScript.isAliceControllable = false;
 		GameSystemScript.isControllable = false;
 		autoSaveFlg = true;
 		yield return new WaitForSeconds(time);
