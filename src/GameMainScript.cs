@@ -437,7 +437,7 @@ public class GameMainScript : MonoBehaviour {
 									print ("error - ");
 									break;
 							}
-							GameDataScript.dollLostNum[num] ++;
+							if (num >= 0) GameDataScript.dollLostNum[num] ++;
 						} else {
 							//blackListにない人形は大破してないと見なす。
 							DollScript dollScript = (DollScript)(GameSystemScript.dollExistDollScriptArray[i]);

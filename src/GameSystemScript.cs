@@ -803,7 +803,7 @@ public class GameSystemScript : MonoBehaviour {
 				default:dollNo = - 1;print("error - ");break;
 				}
 
-				GameDataScript.dollLostNum[dollNo]++;
+				if(dollNo >= 0) GameDataScript.dollLostNum[dollNo]++;
 			}
 		
 		}
