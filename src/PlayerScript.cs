@@ -989,6 +989,7 @@ public class PlayerScript : MonoBehaviour
 					GameSystemScript.isControllable = true;
 					menu = 0;
 					escMenuNo = 0;
+					menuFlg = false;
 				}
 				
 				if (escMenuNo == 1) {
