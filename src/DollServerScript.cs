@@ -407,7 +407,7 @@ public class DollServerScript : MonoBehaviour {
 		GUI.skin = guiSkin;
 		GUI.matrix = Matrix4x4.TRS (new Vector3 (0f, 0f, 0f), Quaternion.identity, new Vector3 ((float)Screen.width / 1280f, (float)Screen.height / 720f, 1f));
 		
-		switch (no) {
+		if (serverState == SERVERSTATE.STAY) switch (no) {
 			case 1:
 				name = "上海人形";
 				break;
