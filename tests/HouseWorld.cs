@@ -9,7 +9,6 @@ public static class HouseWorld {
 	/// the Area a gate to "Floor1KirinoMizuumi" (whose gate leads back), "SearchEnd", "Credit" and "Result".</summary>
 	public static string Start () {
 		string home = World.Start();
-		S.YajirusiTexSet();	// as the file screen does
 		var room = Engine.scenes["Room"];
 		Engine.scenes["Room"] = () => { room(); RoomBoxes(); };
 		var area = Engine.scenes["Area"];
