@@ -159,6 +159,7 @@ namespace UnityEngine {
 			var hits = new List<RaycastHit>();
 			foreach (var c in All()) {
 				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				if (c.bounds.Contains(origin)) continue; // as the engine: a ray starting inside a collider does not hit it
 				float t;
 				if (RayBox(origin, d, c.bounds, out t) && t <= distance)
 					hits.Add(new RaycastHit { collider = c, point = origin + d * t, distance = t });
