@@ -1437,7 +1437,7 @@ public class GameSystemScript : MonoBehaviour {
 							AudioSource.PlayClipAtPoint(seBossGekiha, attackPosition,SystemScript.volumeSE);
 							CapsuleCollider capsuleCollider = enemy.GetComponent<CapsuleCollider>();
 							capsuleCollider.enabled = false;
-							for(int i = 0;i < dollPlayerDollScriptArray.Count;i ++)
+							for(int i = 0;i < dollExistDollScriptArray.Count;i ++)
 							{
 								DollScript dollScript = (DollScript)dollExistDollScriptArray[i];
 								dollScript.Target = null;
@@ -1510,7 +1510,7 @@ public class GameSystemScript : MonoBehaviour {
 						{
 							Destroy(enemyList[i]);
 						}
-						for(int i = 0;i < dollPlayerDollScriptArray.Count;i ++)
+						for(int i = 0;i < dollExistDollScriptArray.Count;i ++)
 						{
 							DollScript dollScript = (DollScript)dollExistDollScriptArray[i];
 							dollScript.Target = null;
