@@ -103,6 +103,7 @@ public class SatoriDollScript : MonoBehaviour {
 						EnemyBulletScript		enemyBulletScript = obj.GetComponent<EnemyBulletScript>();
 						enemyBulletScript.BulletDistance = bulletDistance;
 						enemyBulletScript.BulletSpeed = bulletSpeed;
+						enemyBulletScript.StartFlg = true;
 					}
 				}
 				if ( dis > moveDis ) {

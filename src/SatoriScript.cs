@@ -117,6 +117,10 @@ public class SatoriScript : BossBasicScript {
 
 					AudioSource.PlayClipAtPoint ( GameSystemScript.seGather, transform.position,SystemScript.volumeSE );					
 					GameObject	obj = Instantiate( enemy[ enemyNo ], position, transform.rotation ) as GameObject;
+					SatoriDollScript	satoriDollScript = obj.GetComponent< SatoriDollScript >();
+					if ( satoriDollScript != null ) {
+						satoriDollScript._SatoriScript = satoriScript ;
+					}
 					enemyArray.Add( obj );
 
 					enemyNo = enemyNo + 1 ;
