@@ -53,7 +53,7 @@ public static class World {
 	}
 
 	// ---- scenes ----
-	static void Common (string start) {
+	public static void Common (string start) {
 		new GameObject("FadeControl").AddComponent<FadeControlScript>();
 		new GameObject("GameBase").AddComponent<GameBaseScript>();
 		Copy(Prefabs(), Node("GamePrefab").AddComponent<GamePrefabScript>());
