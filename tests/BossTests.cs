@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using A = GameSystemScript.ATTACKTYPE;
+
+public class BossTests : System.IDisposable {
+
+	public void Dispose () { Engine.log = s => System.Console.WriteLine(s); }
+
+	static readonly List<string> log = new List<string>();
+
+	static GameObject Fight (string scene, System.Action arena, int systemOn) {
+		log.Clear();
+		var boss = BossWorld.Enter(scene, arena);
+		Engine.log = s => log.Add(s);
+		ShinarioScript2.SystemOn(systemOn);
+		return boss;
+	}
+
+	static bool Live (string name) { return Engine.Objects.Any(g => g.name == name && g.activeInHierarchy); }
+
+	[Fact]
+	public void CirnoShootsSwingsTheIceBarAndLeavesTheSuikaBar () {
+		var boss = Fight("Floor5KirinoMizuumi", BossWorld.Cirno, 1);
+		var cirno = boss.GetComponent<CirnoScript>();
+		// she flies to one of her points and fires two streams of shots
+		Assert.True(Play.Until(() => Live("EnemyBullet(Clone)"), 8));
+		Assert.Contains(Engine.Objects, g => g.name.StartsWith("CirnoPoint") && (g.transform.position - boss.transform.position).magnitude < 1);
+		// more than 20 damage ends the volley: she comes at the party with the ice bar out
+		BossWorld.Hit(boss, 10, A.BULLET, () => cirno.Hp < 80, 2);
+		Assert.True(Play.Until(() => boss.transform.Find("SuikaBarDamageBar").gameObject.activeSelf, 10));
+		BossWorld.Hit(boss, 10, A.KICK, () => GameDataScript.bossList.Contains(1), 5);
+		Assert.Equal(0, cirno.Hp);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Bullet"));
+		Assert.Equal(GameSystemScript.SHINARIO_KIND.SUBCAMERAON_BOSS, ((GameSystemScript.SHINARIO)GameSystemScript.shinarioArray[0]).shinarioKind);
+		// scene 4: she goes down (SystemOn 3), then leaves the Suika bar (SystemOn 4)
+		Assert.True(BossWorld.Story(() => Live("ItemSuikaBar(Clone)"), 30));
+		Assert.False(Live("BossCirno"));
+		Assert.Empty(log);
+	}
+}

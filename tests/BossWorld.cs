@@ -1,0 +1,85 @@
+// Boss arenas built on the shared World: a stage scene ("StageStart", "ShinarioCamera") with the boss, its points,
+// prefabs and its reward item, registered under the floor's name; and the scenario played with Fire1.
+using System;
+using System.Linq;
+using UnityEngine;
+using W = World;
+
+public static class BossWorld {
+
+	/// <summary>A new game with a party of three, the stage registered and entered; returns once control is on.</summary>
+	public static GameObject Enter (string scene, Action arena) {
+		W.Start();
+		W.Party(3);
+		Engine.scenes[scene] = () => {
+			W.Common("StageStart");
+			GameObject.Find("StageStart").AddComponent<StageStartScript>().itemKind = new GameSystemScript.ITEMKIND[0];
+			W.Node("ShinarioCamera").AddComponent<Camera>();
+			arena();
+		};
+		W.Enter(scene);
+		Play.Until(() => GameSystemScript.isControllable, 3);
+		return GameObject.Find(Engine.Objects.First(g => g.tag == "Boss").name);
+	}
+
+	/// <summary>Plays the queued scenario, pressing Fire1 to go on, until it is over or the condition holds.</summary>
+	public static bool Story (Func<bool> until, float seconds) {
+		return Play.Until(() => {
+			if (Time.frameCount % 4 == 0) Input.Press("Fire1");
+			return until();
+		}, seconds);
+	}
+
+	/// <summary>Hits the boss through EnemyDamage every quarter second until the condition holds.</summary>
+	public static bool Hit (GameObject boss, int damage, GameSystemScript.ATTACKTYPE type, Func<bool> until, float seconds) {
+		return Play.Until(() => {
+			if (Time.frameCount % 13 == 0) GameSystemScript.EnemyDamage(boss, damage, null, boss.transform.position, type);
+			return until();
+		}, seconds);
+	}
+
+	/// <summary>A boss: tag Boss, capsule, agent, "&lt;model&gt;" with an Animation, the script with its clips named after its fields.</summary>
+	public static T Boss<T> (string name, string model, Vector3 at) where T : MonoBehaviour {
+		var b = W.Node(name, null, at, "Boss", W.BossLayer);
+		var c = b.AddComponent<CapsuleCollider>(); c.center = new Vector3(0, 1, 0);
+		b.AddComponent<NavMeshAgent>();
+		W.Node(model, b).AddComponent<Animation>();
+		var s = b.AddComponent<T>();
+		foreach (var f in typeof(T).GetFields().Where(f => f.FieldType == typeof(AnimationClip))) f.SetValue(s, W.Clip(f.Name));
+		return s;
+	}
+
+	/// <summary>Points "&lt;name&gt;1..n" around the centre.</summary>
+	public static GameObject[] Points (string name, int n, Vector3 centre) {
+		return Enumerable.Range(1, n).Select(i => W.Node(name + i, null, centre + Quaternion.Euler(0, i * 360f / n, 0) * new Vector3(0, 0, 6))).ToArray();
+	}
+
+	/// <summary>A unique item (ItemScript) with its "ItemPosition/ItemPosition00" and "Item" children, in the scene or as a prefab.</summary>
+	public static GameObject Item (string name, GameSystemScript.ITEMKIND kind, Vector3 at, bool prefab = false) {
+		var g = prefab ? W.Prefab(name) : W.Node(name, null, at);
+		W.Node("ItemPosition/ItemPosition00", g); W.Node("Item", g);
+		g.AddComponent<NavMeshAgent>();
+		g.AddComponent<ItemScript>().itemKind = kind;
+		return g;
+	}
+
+	/// <summary>An enemy shot prefab (tag Bullet, as EnemyDamage clears them when a boss falls).</summary>
+	public static GameObject Bullet (string name) {
+		var g = W.Prefab(name, "Bullet");
+		W.Sphere(g, 0.2f);
+		g.AddComponent<EnemyBulletScript>().enemyDamageEffectPrefab = W.Effect("EnemyDamageEffect");
+		return g;
+	}
+
+	// ---- the arenas ----
+	public static void Cirno () {
+		var s = Boss<CirnoScript>("BossCirno", "Cirno_Model", new Vector3(0, 0, 12));
+		Points("CirnoPoint", 4, new Vector3(0, 0, 12));
+		var bar = W.Node("SuikaBarDamageBar", s.gameObject, new Vector3(0, 1, 1));
+		W.Box(bar, new Vector3(1, 1, 2), true);
+		bar.AddComponent<SuikaBarScript>().damageEffectPrefab = W.Effect("EnemyDamageEffect");
+		s.enemyBullet = Bullet("EnemyBullet");
+		s.suikaBarEffect = W.Effect("SuikaBarEffect");
+		s.itemSuikaBar = Item("ItemSuikaBar", GameSystemScript.ITEMKIND.SUIKABAR, Vector3.zero, true);
+	}
+}
