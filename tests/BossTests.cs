@@ -39,4 +39,21 @@ public class BossTests : System.IDisposable {
 		Assert.False(Live("BossCirno"));
 		Assert.Empty(log);
 	}
+
+	[Fact]
+	public void SuikaGrowsInStompsCallsChibisAndLeavesTheGoheiBehind () {
+		var boss = Fight("Floor6HakureiJinjya", BossWorld.Suika, 5);
+		var suika = boss.GetComponent<SuikaScript>();
+		Assert.True(Play.Until(() => boss.transform.localScale.x == 1, 10));
+		// she jumps and lands on the party
+		Assert.True(Play.Until(() => AudioSource.played.Any(p => p.clip == "49966__soundauthor4__studs-moln-v4_2D"), 15));
+		BossWorld.Hit(boss, 10, A.LANCE, () => suika.Hp < 200, 3);
+		Assert.DoesNotContain(Engine.Objects, g => g.name == "ChibiSuika(Clone)");
+		Assert.True(Play.Until(() => Live("ChibiSuika(Clone)"), 15));
+		BossWorld.Hit(boss, 10, A.POKAPOKA, () => GameDataScript.bossList.Contains(2), 8);
+		Assert.True(Play.Until(() => Live("ItemOharaibou"), 1));
+		Assert.Empty(suika.ChibiSuikaArray);
+		Assert.True(BossWorld.Story(() => Play.Shows("勝ったわ"), 10));
+		Assert.Empty(log);
+	}
 }

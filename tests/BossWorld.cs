@@ -7,10 +7,12 @@ using W = World;
 
 public static class BossWorld {
 
-	/// <summary>A new game with a party of three, the stage registered and entered; returns once control is on.</summary>
+	/// <summary>A new game with a party of three kept from harm (the game's muteki flag), the stage registered and
+	/// entered; returns the boss once control is on.</summary>
 	public static GameObject Enter (string scene, Action arena) {
 		W.Start();
 		W.Party(3);
+		GameDataScript.muteki = true;
 		Engine.scenes[scene] = () => {
 			W.Common("StageStart");
 			GameObject.Find("StageStart").AddComponent<StageStartScript>().itemKind = new GameSystemScript.ITEMKIND[0];
@@ -81,5 +83,22 @@ public static class BossWorld {
 		s.enemyBullet = Bullet("EnemyBullet");
 		s.suikaBarEffect = W.Effect("SuikaBarEffect");
 		s.itemSuikaBar = Item("ItemSuikaBar", GameSystemScript.ITEMKIND.SUIKABAR, Vector3.zero, true);
+	}
+
+	public static void Suika () {
+		var s = Boss<SuikaScript>("BossSuika", "Suika_Model", new Vector3(0, 0, 12));
+		s.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
+		var foot = W.Node("Foot", s.gameObject);
+		W.Box(foot, new Vector3(1, 0.5f, 1), true);
+		foot.AddComponent<SuikaFootScript>().damageEffectPrefab = W.Effect("EnemyDamageEffect");
+		var chibi = W.Prefab("ChibiSuika", "Enemy", W.EnemyLayer);
+		W.Sphere(chibi, 0.3f);
+		chibi.AddComponent<NavMeshAgent>();
+		W.Node("Suika_Model", chibi).AddComponent<Animation>();
+		var c = chibi.AddComponent<ChibiSuikaScript>();
+		c.idleAnimation = W.Clip("idle"); c.moveAnimation = W.Clip("move"); c.runAnimation = W.Clip("run");
+		c.destroyEffect = c.enemyDamageEffectPrefab = W.Effect("EnemyDamageEffect");
+		s.chibiSuika = chibi;
+		Item("ItemOharaibou", GameSystemScript.ITEMKIND.OHARAIBOU, new Vector3(0, 0, 10));
 	}
 }
