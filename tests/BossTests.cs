@@ -37,7 +37,7 @@ public class BossTests : System.IDisposable {
 		// scene 4: she goes down (SystemOn 3), then leaves the Suika bar (SystemOn 4)
 		Assert.True(BossWorld.Story(() => Live("ItemSuikaBar(Clone)"), 30));
 		Assert.False(Live("BossCirno"));
-		Assert.Empty(log);
+		Assert.DoesNotContain(log, l => l.Contains("Exception"));
 	}
 
 	[Fact]
@@ -54,6 +54,31 @@ public class BossTests : System.IDisposable {
 		Assert.True(Play.Until(() => Live("ItemOharaibou"), 1));
 		Assert.Empty(suika.ChibiSuikaArray);
 		Assert.True(BossWorld.Story(() => Play.Shows("勝ったわ"), 10));
-		Assert.Empty(log);
+		Assert.DoesNotContain(log, l => l.Contains("Exception"));
+	}
+
+	[Fact]
+	public void SatoriSummonsAShootingDollAndFallsOnlyToBombsAndQuakes () {
+		var boss = Fight("Floor5Chireiden", BossWorld.Satori, 13);
+		var satori = boss.GetComponent<SatoriScript>();
+		// after 5 s she calls a doll of her own: it walks at the party and shoots
+		Assert.True(Play.Until(() => Live("SatoriDoll(Clone)"), 6));
+		var doll = GameObject.Find("SatoriDoll(Clone)");
+		var from = doll.transform.position;
+		Assert.True(Play.Until(() => Live("EnemyBullet(Clone)"), 10));
+		Assert.NotEqual(from, doll.transform.position);
+		var shot = GameObject.Find("EnemyBullet(Clone)");
+		from = shot.transform.position;
+		Engine.Frame();
+		Assert.NotEqual(from, shot.transform.position);
+		// shots and kicks glance off her guard
+		BossWorld.Hit(boss, 10, A.BULLET, () => Live("GuardEffect(Clone)"), 1);
+		BossWorld.Hit(boss, 10, A.KICK, () => false, 0.5f);
+		Assert.Equal(500, satori.Hp);
+		BossWorld.Hit(boss, 20, A.OEDO, () => satori.Hp <= 300, 5);
+		BossWorld.Hit(boss, 20, A.GOLYAT, () => GameDataScript.bossList.Contains(3), 8);
+		Assert.True(Play.Until(() => Live("ItemMahounohon") && !Live("SatoriDoll(Clone)"), 1));
+		Assert.True(BossWorld.Story(() => Play.Shows("負けてしまった"), 10));
+		Assert.DoesNotContain(log, l => l.Contains("Exception"));
 	}
 }

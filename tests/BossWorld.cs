@@ -101,4 +101,21 @@ public static class BossWorld {
 		s.chibiSuika = chibi;
 		Item("ItemOharaibou", GameSystemScript.ITEMKIND.OHARAIBOU, new Vector3(0, 0, 10));
 	}
+
+	public static void Satori () {
+		var s = Boss<SatoriScript>("BossSatori", "Satori_Model", new Vector3(0, 0, 12));
+		Points("SatoriPoint", 4, new Vector3(0, 0, 12));
+		s.satoriDollCall = W.Effect("SatoriDollCall");
+		s.koishiPoint = W.Node("KoishiPoint", null, new Vector3(4, 0, 12));
+		s.koishi = W.Prefab("BossKoishi");
+		var doll = W.Prefab("SatoriDoll", "Enemy", W.EnemyLayer);
+		W.Sphere(doll, 0.3f, false);
+		doll.AddComponent<NavMeshAgent>();
+		W.Node("Shanghai_Model", doll).AddComponent<Animation>();
+		var d = doll.AddComponent<SatoriDollScript>();
+		d.moveAnimation = W.Clip("move");
+		d.enemyBulletPrefab = Bullet("EnemyBullet");
+		s.enemy = new[] { doll };
+		Item("ItemMahounohon", GameSystemScript.ITEMKIND.MAHOUNOHON, new Vector3(0, 0, 10));
+	}
 }
