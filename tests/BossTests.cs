@@ -81,4 +81,27 @@ public class BossTests : System.IDisposable {
 		Assert.True(BossWorld.Story(() => Play.Shows("負けてしまった"), 10));
 		Assert.DoesNotContain(log, l => l.Contains("Exception"));
 	}
+
+	[Fact]
+	public void SanaeThrowsFruitAndBombsMovesEveryTenDamageAndStaysBeaten () {
+		var boss = Fight("Floor5Moriya", BossWorld.Sanae, 14);
+		var sanae = boss.GetComponent<SanaeScript>();
+		Assert.True(Play.Until(() => Live("Meron(Clone)") || Live("Ichigo(Clone)"), 4));
+		// close in on her: she throws four bombs that go off after 6 s
+		Input.SetAxis("Vertical", 1);
+		Assert.True(Play.Until(() => Live("SanaeThrowItem(Clone)"), 10));
+		Input.SetAxis("Vertical", 0);
+		Assert.True(Play.Until(() => Live("SanaeExplosion(Clone)"), 7));
+		BossWorld.Hit(boss, 10, A.LASER, () => sanae.Hp < 300, 1);
+		Assert.True(Play.Until(() => sanae.sanaePoint.Any(p => (p.transform.position - boss.transform.position).magnitude < 1), 5));
+		BossWorld.Hit(boss, 20, A.THROW, () => GameDataScript.bossList.Contains(4), 6);
+		Assert.True(Play.Until(() => Live("ItemOharaibousanae"), 1));
+		Assert.True(BossWorld.Story(() => Play.Shows("まいりました"), 10));
+		Assert.DoesNotContain(log, l => l.Contains("Exception"));
+		// back on her floor she stays down (bossList id 4 = BOSS.NITORI): no collider, the gohei still there
+		Engine.LoadScene("Floor5Moriya");
+		Engine.Frame();
+		Assert.False(GameObject.Find("BossSanae").collider.enabled);
+		Assert.True(Live("ItemOharaibousanae"));
+	}
 }

@@ -118,4 +118,27 @@ public static class BossWorld {
 		s.enemy = new[] { doll };
 		Item("ItemMahounohon", GameSystemScript.ITEMKIND.MAHOUNOHON, new Vector3(0, 0, 10));
 	}
+
+	public static void Sanae () {
+		var s = Boss<SanaeScript>("BossSanae", "Sanae_Model", new Vector3(0, 0, 12));
+		W.Node("Sanae_Model/zKijun/zSenaka/zKata_R_/zNinoude_R_/zUde_R_/zTekou_R_", s.gameObject);
+		s.sanaePoint = Points("SanaePoint", 2, new Vector3(0, 0, 12));
+		var bomb = W.Prefab("SanaeThrowItem");
+		bomb.AddComponent<CharacterController>();
+		var b = bomb.AddComponent<SanaeThrowItem>();
+		b.bombEffectPrev = W.Effect("BombEffectPrev");
+		b.bombEffect = W.Effect("SanaeExplosion");
+		W.Sphere(b.bombEffect, 0.8f).gameObject.AddComponent<SanaeExplosionScript>();
+		s.throwItem = bomb;
+		s.throwMeron = Fruit("Meron"); s.throwIchigo = Fruit("Ichigo");
+		Item("ItemOharaibousanae", GameSystemScript.ITEMKIND.OHARAIBOUSANAE, new Vector3(0, 0, 10));
+	}
+
+	static GameObject Fruit (string name) {
+		var f = W.Prefab(name);
+		W.Sphere(f, 0.3f);
+		W.Node(name + "_model", f);
+		f.AddComponent<MeronThrowScript>().enemyDamageEffectPrefab = W.Effect("EnemyDamageEffect");
+		return f;
+	}
 }
