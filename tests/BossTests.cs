@@ -104,4 +104,24 @@ public class BossTests : System.IDisposable {
 		Assert.False(GameObject.Find("BossSanae").collider.enabled);
 		Assert.True(Live("ItemOharaibousanae"));
 	}
+
+	[Fact]
+	public void YuyukoIsHurtOnlyByTheSpiritsSheCallsAndLeavesHanrei () {
+		var boss = Fight("Floor5Hakugyokurou", BossWorld.Yuyuko, 16);
+		var yuyuko = boss.GetComponent<YuyukoScript>();
+		Assert.True(Play.Until(() => Live("Spirit(Clone)"), 5));
+		// the dolls' attacks pass through her; her HP bar shows
+		BossWorld.Hit(boss, 10, A.BULLET, () => false, 0.5f);
+		Assert.Equal(100, yuyuko.Hp);
+		Assert.True(Play.Shows("100/100"));
+		// a spirit led into her hurts her
+		var spirit = GameObject.Find("Spirit(Clone)");
+		Assert.True(Play.Until(() => {
+			spirit.transform.position = Time.frameCount % 26 < 13 ? boss.transform.position : new Vector3(0, 0, 5);
+			return GameDataScript.bossList.Contains(5);
+		}, 10));
+		Assert.True(Play.Until(() => Live("ItemHanrei") && !Live("Spirit(Clone)"), 1));
+		Assert.True(BossWorld.Story(() => Play.Shows("負けたわ"), 10));
+		Assert.DoesNotContain(log, l => l.Contains("Exception"));
+	}
 }

@@ -141,4 +141,18 @@ public static class BossWorld {
 		f.AddComponent<MeronThrowScript>().enemyDamageEffectPrefab = W.Effect("EnemyDamageEffect");
 		return f;
 	}
+
+	/// <summary>Yuyuko (a ghost: her capsule is a trigger that her called enemies walk into) and her arena's spawner.</summary>
+	public static void Yuyuko () {
+		var s = Boss<YuyukoScript>("BossYuyuko", "Yuyuko_Model", new Vector3(0, 0, 12));
+		s.collider.isTrigger = true;
+		var sp = W.Node("EnemyYuyukoSpawn").AddComponent<EnemyYuyukoSpawnScript>();
+		sp.spawn = Points("EnemyYuyukoPoint", 14, new Vector3(0, 0, 12));
+		sp.effect = W.Effect("SpawnEffect");
+		var e = W.Prefab("Spirit", "Enemy", W.EnemyLayer);
+		W.Sphere(e, 0.4f, false);
+		sp.enemy = new[] { e, e, e, e, e };
+		s.enemyYuyukoSpawnScript = sp;
+		Item("ItemHanrei", GameSystemScript.ITEMKIND.HANREI, new Vector3(0, 0, 10));
+	}
 }
