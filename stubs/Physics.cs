@@ -271,7 +271,8 @@ namespace UnityEngine {
 			if (dist <= Mathf.Max(stoppingDistance, 0.001f)) return;
 			float move = Mathf.Min(speed * dt, dist);
 			velocity = d / dist * speed;
-			transform.position += d / dist * move;
+			Vector3 p = transform.position + d / dist * move;
+			transform.position = new Vector3(p.x, baseOffset, p.z);	// the agent walks on the mesh (the ground, y = 0)
 			if (updateRotation) transform.rotation = Quaternion.LookRotation(d);
 		}
 	}
