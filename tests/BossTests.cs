@@ -124,4 +124,25 @@ public class BossTests : System.IDisposable {
 		Assert.True(BossWorld.Story(() => Play.Shows("負けたわ"), 10));
 		Assert.DoesNotContain(log, l => l.Contains("Exception"));
 	}
+
+	[Fact]
+	public void MarisaBeamsTacklesShootsStarsThenGetsUpAndAllGoHome () {
+		var boss = Fight("Floor6Hakugyokurou", BossWorld.Marisa, 17);
+		var marisa = boss.GetComponent<MarisaScript>();
+		Assert.True(BossWorld.Story(() => GameSystemScript.isControllable, 20));	// the floor's scene 35, then the fight
+		Random.seed = 1;
+		bool beam = false, tackle = false, star = false;
+		Assert.True(Play.Until(() => {
+			beam |= Live("MasupaEffect2(Clone)"); tackle |= Live("MarisaTackleEffect(Clone)"); star |= Live("StarBullet(Clone)");
+			return beam && tackle && star;
+		}, 60));
+		BossWorld.Hit(boss, 10, A.BULLET, () => GameDataScript.bossList.Contains(6), 5);
+		var shadow = boss.transform.Find("BossShadow").gameObject;
+		// scene 36: she lies down, gets up (SystemOn 20), and SystemOn 18 takes everyone home
+		Assert.True(BossWorld.Story(() => !shadow.activeSelf, 2));
+		Assert.Equal(0.888f, boss.transform.position.y, 3);
+		Assert.True(BossWorld.Story(() => shadow.activeSelf, 10));
+		Assert.True(BossWorld.Story(() => Application.loadedLevelName == "Room", 60));
+		Assert.DoesNotContain(log, l => l.Contains("Exception"));
+	}
 }

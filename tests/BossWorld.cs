@@ -155,4 +155,13 @@ public static class BossWorld {
 		s.enemyYuyukoSpawnScript = sp;
 		Item("ItemHanrei", GameSystemScript.ITEMKIND.HANREI, new Vector3(0, 0, 10));
 	}
+
+	public static void Marisa () {
+		var s = Boss<MarisaScript>("BossMarisa", "Marisa_Model", new Vector3(0, 0, 12));
+		s.gameObject.AddComponent<CharacterController>();
+		W.Node("BossShadow", s.gameObject);
+		s.masupaEffect1 = W.Prefab("MasupaEffect1"); s.masupaEffect2 = W.Prefab("MasupaEffect2");
+		s.marisaTackle = W.Prefab("MarisaTackle"); s.marisaTackleEffect = W.Prefab("MarisaTackleEffect");
+		s.starBullet = W.Prefab("StarBullet");
+	}
 }
