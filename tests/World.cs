@@ -15,6 +15,7 @@ public static class World {
 	/// as seen. Returns the temporary home.</summary>
 	public static string Start (bool story = false) {
 		string home = Play.Fresh();
+		Engine.log = s => Console.WriteLine(s);
 		foreach (var f in typeof(GameSystemScript).GetFields(BindingFlags.Static | BindingFlags.Public))
 			if (f.FieldType == typeof(GameObject)) f.SetValue(null, null);	// prefab slots from an earlier start
 		prefabs = null;
@@ -108,8 +109,8 @@ public static class World {
 		target.AddComponent<TargetCursorScript>().effect = Effect("TargetCursorEffect");
 		var slots = Node("DollPosition", p);
 		for (int i = 0; i < 110; i++) {
-			var slot = Node("DollPosition" + i.ToString("000"), slots, new Vector3(new[] { 0, -0.5f, 0.5f, -1, 1 }[i % 5], 0, -0.8f - i / 5 * 0.6f));
-			if (i == 0) { Box(slot, new Vector3(0.6f, 2, 0.6f), true).enabled = false; slot.AddComponent<DollThrowPointScript>(); }
+			var slot = Node("DollPosition" + i.ToString("000"), slots, new Vector3(new[] { 0, -1, 1, -2, 2 }[i % 5], 0, -0.8f - i / 5 * 0.8f));
+			if (i == 0) { Box(slot, new Vector3(0.8f, 2, 1.4f), true).enabled = false; slot.AddComponent<DollThrowPointScript>(); }	// the dolls stop 0.5 short
 		}
 		var ps = p.AddComponent<PlayerScript>();
 		ps.commandAnimation = Clip("command"); ps.backCommandAnimation = Clip("backCommand"); ps.yarareAnimation = Clip("yarare");
@@ -189,11 +190,11 @@ public static class World {
 	}
 
 	// ---- things to hit ----
-	/// <summary>A barricade (300 HP) with its "Position/Position1..7" spots on the side facing -z.</summary>
+	/// <summary>A barricade (300 HP) facing -z with its "Position/Position1..7" spots (the dolls' aims) inside it.</summary>
 	public static BarricadeScript Barricade (Vector3 at, GameSystemScript.BARRICADETYPE type = GameSystemScript.BARRICADETYPE.GREEN, int no = 0) {
 		var b = Node("Barricade", null, at, "Barricade", BarricadeLayer);
 		Box(b, new Vector3(3, 3, 0.5f), false).center = new Vector3(0, 1, 0);
-		for (int i = 1; i <= 7; i++) Node("Position/Position" + i, b, new Vector3(-1.5f + (i - 1) * 0.5f, 0, -0.6f));
+		for (int i = 1; i <= 7; i++) Node("Position/Position" + i, b, new Vector3(-1.2f + (i - 1) * 0.4f, 0, 0));
 		var s = b.AddComponent<BarricadeScript>();
 		s.type = type; s.no = no; s.barricadeCrash = Effect("BarricadeCrash");
 		return s;
