@@ -165,6 +165,7 @@ namespace UnityEngine {
 			var hits = new List<RaycastHit>();
 			foreach (var c in All()) {
 				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				if (c.bounds.Contains(origin)) continue; // as the engine: a ray starting inside a collider does not hit it
 				float t;
 				if (RayBox(origin, d, c.bounds, out t) && t <= distance)
 					hits.Add(new RaycastHit { collider = c, point = origin + d * t, distance = t });
@@ -276,7 +277,8 @@ namespace UnityEngine {
 			if (dist <= Mathf.Max(stoppingDistance, 0.001f)) return;
 			float move = Mathf.Min(speed * dt, dist);
 			velocity = d / dist * speed;
-			transform.position += d / dist * move;
+			Vector3 p = transform.position + d / dist * move;
+			transform.position = new Vector3(p.x, baseOffset, p.z);	// the agent walks on the mesh (the ground, y = 0)
 			if (updateRotation) transform.rotation = Quaternion.LookRotation(d);
 		}
 	}
