@@ -13,10 +13,8 @@ public static class StoryWorld {
 			var start = GameObject.Find("StageStart").AddComponent<StageStartScript>();
 			start.title = name; start.itemKind = new GameSystemScript.ITEMKIND[0];
 			World.Node("ShinarioCamera").AddComponent<Camera>();
-			var b = World.Node("BossYuyuko", null, new Vector3(0, 0, 20), "Untagged", World.BossLayer);
-			World.Node("Yuyuko_Model", b).AddComponent<Animation>();
-			b.AddComponent<NavMeshAgent>();
-			b.AddComponent<YuyukoScript>();
+			BossWorld.Yuyuko();
+			GameObject.Find("BossYuyuko").transform.position = new Vector3(0, 0, 20);
 			World.Box(World.Node("ShinarioEnter", null, new Vector3(0, 0, 6)), new Vector3(6, 3, 1), true).gameObject.AddComponent<ShinarioEnterScript>();
 		};
 	}
