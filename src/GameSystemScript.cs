@@ -1878,7 +1878,7 @@ public class GameSystemScript : MonoBehaviour {
 		{
 			AudioSource.PlayClipAtPoint(seIceBreak, barricade.transform.position, SystemScript.volumeSE);
 			Instantiate(barricadeScript.barricadeCrash,barricade.transform.position,barricade.transform.rotation);
-			string barricadeWord = Application.loadedLevelName + "_" + barricadeScript.no.ToString();
+			string barricadeWord = barricadeScript.name;	//BarricadeScript.Startで付けた名前(シーン名_名前_番号)
 			GameDataScript.barricadeEndList.Add(barricadeWord);
 			Destroy(barricade);
 		}
