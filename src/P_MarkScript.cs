@@ -142,6 +142,7 @@ public class P_MarkScript : MonoBehaviour {
 						GameSystemScript.dollPlayerIDArray.Add(dollC.GetInstanceID());
 					}
 					
+					if(name != null){ GameDataScript.markList.Add(name); }	//場所の物なら使った事を記録
 					Destroy(this.gameObject);
 				}
 			}	//パワーアップここまで
