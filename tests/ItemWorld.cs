@@ -27,4 +27,15 @@ public static class ItemWorld {
 		m.AddComponent<T>();
 		return m;
 	}
+
+	/// <summary>A mark box ("MarkBox", hit by thrown dolls) holding ten marks and a memo, numbered.</summary>
+	public static MarkBoxScript MarkBox (Vector3 at, int no, int ten, int memo, int group) {
+		var memoPrefab = World.Prefabs().archiveMemo;				// popped with a force
+		if (memoPrefab.GetComponent<Rigidbody>() == null) memoPrefab.AddComponent<Rigidbody>();
+		var box = World.Node("MarkBox", null, at);
+		World.Box(box, Vector3.one, false).center = new Vector3(0, 0.5f, 0);
+		var s = box.AddComponent<MarkBoxScript>();
+		s.no = no; s.ten_MarkNum = ten; s.archiveItemNo = memo; s.archiveGroupNo = group;
+		return s;
+	}
 }

@@ -77,4 +77,41 @@ public class PickupTests {
 		Assert.Equal(new[] { 2 }, Engine.Objects.Select(o => o.GetComponent<BarricadeScript>()).Where(b => b != null && b.gameObject.activeSelf).Select(b => b.no));
 		NoErrors();
 	}
+
+	/// <summary>Throws the front doll of the party (Fire1 held, then let go) and waits until it has landed.</summary>
+	static void Throw () {
+		var doll = GameSystemScript.dollPlayerDollScriptArray.Cast<DollScript>().First();
+		Input.SetButton("Fire1", true);
+		Assert.True(Play.Until(() => doll.ActionStatus == S.ITHAS, 1));
+		Input.SetButton("Fire1", false);
+		Assert.True(Play.Until(() => doll.ActionStatus == S.THROW, 0.5f));
+		Assert.True(Play.Until(() => doll.ActionStatus != S.THROW, 2));
+	}
+
+	[Fact]
+	public void ABoxPopsAMarkThenAMemoWhosePickupIsRecordedAndTitledAndItStaysGone () {
+		MarkBoxScript box = null;
+		var p = Area(() => box = ItemWorld.MarkBox(new Vector3(0, 0, 2.4f), 1, 1, 3, 1));
+		Throw();													// one hit, one mark
+		Assert.Single(GameObject.FindGameObjectsWithTag("Ten_Mark"));
+		Assert.True(box != null);
+		Input.Press("Fire2");										// the doll and the mark come back
+		Assert.True(Play.Until(() => Party().Count == 1 && GameDataScript.ten_MarkNum == 1, 2));
+		Engine.Run(1.5f);											// back in its place
+		Throw();													// the memo, and the box breaks
+		Assert.True(Play.Until(() => box == null, 0.1f));
+		var memo = Engine.Objects.Single(o => o.GetComponent<ArchiveScript>() != null).GetComponent<ArchiveScript>();
+		Assert.Equal(3, memo.itemNo);
+		Input.SetAxis("Vertical", 1);								// walk onto it
+		Assert.True(Play.Until(() => memo == null, 2));
+		Input.SetAxis("Vertical", 0);
+		Assert.Equal(new[] { 3 }, GameDataScript.archiveItemList.Cast<int>());
+		Assert.Equal(new[] { 100101 }, GameDataScript.archiveDayList.Cast<int>());	// "その1" of group 1
+		Assert.True(Play.Until(() => Play.Shows("『妖精"), 0.5f));	// typed above her
+		Assert.False(Play.Shows("『妖精のメモ　その1』"));
+		Assert.True(Play.Until(() => Play.Shows("『妖精のメモ　その1』"), 3));
+		Reload();
+		Assert.DoesNotContain(Engine.Objects, o => o.name == "MarkBox" && o.activeSelf);
+		NoErrors();
+	}
 }
