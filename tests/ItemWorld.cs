@@ -38,4 +38,23 @@ public static class ItemWorld {
 		s.no = no; s.ten_MarkNum = ten; s.archiveItemNo = memo; s.archiveGroupNo = group;
 		return s;
 	}
+
+	/// <summary>An item the dolls carry (tag "Item"): "ItemPosition/ItemPositionNN" spots, the "Item" model, "RotatePoint".</summary>
+	public static ItemScript Item (string name, GameSystemScript.ITEMKIND kind, Vector3 at, bool unique, int baseUnit) {
+		var g = World.Node(name, null, at, "Item");
+		World.Box(g, new Vector3(1, 1, 1), true).center = new Vector3(0, 0.5f, 0);
+		g.AddComponent<Rigidbody>(); g.AddComponent<NavMeshAgent>();
+		for (int i = 0; i < baseUnit; i++) World.Node("ItemPosition/ItemPosition" + i.ToString("00"), g, new Vector3(i * 0.4f - 0.5f, 0, -0.6f));
+		World.Node("Item/Model", g, new Vector3(0, 0.5f, 0));
+		World.Node("RotatePoint", g, new Vector3(0, 0.5f, 0));
+		var s = g.AddComponent<ItemScript>();
+		s.itemKind = kind; s.unique = unique; s.baseUnit = s.maxUnit = baseUnit; s.no = 1;
+		return s;
+	}
+
+	/// <summary>The house of the Area moved next to the start (so a carry is short), and the scene "ItemHouseEnter".</summary>
+	public static void HouseNear (Vector3 at) {
+		GameObject.Find("House").transform.position = at;
+		Engine.scenes["ItemHouseEnter"] = () => new GameObject("ItemHouseEnter").AddComponent<ItemHomeEnterScript>();
+	}
 }

@@ -9,26 +9,37 @@ using S = GameSystemScript.DOLLACTIONSTATUS;
 public class PickupTests {
 	readonly List<string> errors = new List<string>();
 
-	GameObject Area (System.Action things, System.Action saved = null, int shanghai = 1) {
+	/// <summary>A start with a party of Shanghai dolls and the saved data set, then the Area (under a floor's name
+	/// if given) with the things in it.</summary>
+	void Area (System.Action things, System.Action saved = null, int shanghai = 1, string scene = "Area") {
 		World.Start();
 		World.Party(shanghai);
 		if (saved != null) saved();
 		ItemWorld.AreaWith(things);
+		Engine.scenes[scene] = Engine.scenes["Area"];
 		Engine.log = s => { if (s.Contains("Exception")) errors.Add(s); };	// not the scripts' prints
-		return World.Enter("Area");
+		World.Enter(scene);
 	}
 	static List<K> Party () { return GameSystemScript.dollPlayerDollScriptArray.Cast<DollScript>().Select(d => d.dollKind).ToList(); }
-	static bool Live (string name) { return GameObject.Find(name) != null; }
-	/// <summary>The Area loaded again with the party, as the house door does.</summary>
+	/// <summary>The Area loaded again with the party (RoomToArea, as the Room's door does).</summary>
 	static void Reload () {
 		GameSystemScript.RoomToArea();
 		Engine.Run(1.5f);
+	}
+	/// <summary>Throws the front doll of the party (Fire1 held, then let go) and waits until it has landed.</summary>
+	static void Throw () {
+		var doll = GameSystemScript.dollPlayerDollScriptArray.Cast<DollScript>().First();
+		Input.SetButton("Fire1", true);
+		Assert.True(Play.Until(() => doll.ActionStatus == S.ITHAS, 1));
+		Input.SetButton("Fire1", false);
+		Assert.True(Play.Until(() => doll.ActionStatus == S.THROW, 0.5f));
+		Assert.True(Play.Until(() => doll.ActionStatus != S.THROW, 2));
 	}
 	void NoErrors () { Assert.True(errors.Count == 0, string.Join("\n", errors.Take(3))); }
 
 	[Fact]
 	public void GatheredMarksAddAGolyatAnOedoAPowerUpAndRaiseTheMaximaThenStayGone () {
-		var p = Area(() => {
+		Area(() => {
 			ItemWorld.Mark(World.Prefabs().Ten_Mark, new Vector3(2, 0, 3), 1);
 			ItemWorld.Mark(World.Prefabs().Ten_Mark, new Vector3(-2, 0, 3), 2);
 			ItemWorld.Mark(World.Prefabs().B_Mark, new Vector3(0, 0, 4), 1);
@@ -78,20 +89,10 @@ public class PickupTests {
 		NoErrors();
 	}
 
-	/// <summary>Throws the front doll of the party (Fire1 held, then let go) and waits until it has landed.</summary>
-	static void Throw () {
-		var doll = GameSystemScript.dollPlayerDollScriptArray.Cast<DollScript>().First();
-		Input.SetButton("Fire1", true);
-		Assert.True(Play.Until(() => doll.ActionStatus == S.ITHAS, 1));
-		Input.SetButton("Fire1", false);
-		Assert.True(Play.Until(() => doll.ActionStatus == S.THROW, 0.5f));
-		Assert.True(Play.Until(() => doll.ActionStatus != S.THROW, 2));
-	}
-
 	[Fact]
 	public void ABoxPopsAMarkThenAMemoWhosePickupIsRecordedAndTitledAndItStaysGone () {
 		MarkBoxScript box = null;
-		var p = Area(() => box = ItemWorld.MarkBox(new Vector3(0, 0, 2.4f), 1, 1, 3, 1));
+		Area(() => box = ItemWorld.MarkBox(new Vector3(0, 0, 2.4f), 1, 1, 3, 1));
 		Throw();													// one hit, one mark
 		Assert.Single(GameObject.FindGameObjectsWithTag("Ten_Mark"));
 		Assert.True(box != null);
@@ -112,6 +113,53 @@ public class PickupTests {
 		Assert.True(Play.Until(() => Play.Shows("『妖精のメモ　その1』"), 3));
 		Reload();
 		Assert.DoesNotContain(Engine.Objects, o => o.name == "MarkBox" && o.activeSelf);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AUniqueItemCarriedHomeIsPresentedJoinsTheCollectionAndQueuesItsScene () {
+		ItemScript item = null;
+		Area(() => {
+			ItemWorld.HouseNear(new Vector3(-6, 0, 2.4f));
+			item = ItemWorld.Item("ItemHanrei", GameSystemScript.ITEMKIND.HANREI, new Vector3(0, 0, 2.4f), true, 1);
+		}, () => GameDataScript.bossList.Add(5), 1, "Floor5Hakugyokurou");	// Yuyuko beaten: her Hanrei lies there
+		Assert.False(Play.Shows("1/1"));
+		Throw();
+		Assert.True(Play.Until(() => Play.Shows("1/1"), 0.5f));		// carried by one of one
+		float x = item.transform.position.x;
+		Assert.True(Play.Until(() => item.transform.position.x < x - 1, 3));	// on its way home
+		Assert.True(Play.Until(() => Play.Shows("半霊"), 12));		// presented
+		Assert.DoesNotContain(GameSystemScript.ITEMKIND.HANREI, GameDataScript.itemGetList.Cast<GameSystemScript.ITEMKIND>());
+		Input.Press("Fire1");
+		Assert.True(Play.Until(() => GameDataScript.itemGetList.Contains(GameSystemScript.ITEMKIND.HANREI), 0.5f));
+		Assert.True(Play.Until(() => Play.Shows("一度試してみたいかも。"), 5));	// Alice's comment, typed
+		Input.Press("Fire1");
+		Assert.True(Play.Until(() => Play.Shows("よし、そろそろ魔導書の完成も見えてきたはず！"), 5));	// scene 33
+		Assert.Equal(0, GameSystemScript.houseEnterItemState);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ACakeAndABeatenEnemyCarriedHomeBecomeDolls () {
+		ItemScript cake = null, enemy;
+		Area(() => {
+			ItemWorld.HouseNear(new Vector3(-6, 0, 2.4f));
+			cake = ItemWorld.Item("Cake", GameSystemScript.ITEMKIND.SHANGHAIPLUS2, new Vector3(0, 0, 2.4f), false, 1);
+		}, null, 2);
+		Throw();
+		Assert.True(Play.Until(() => cake == null, 5));				// home: three Shanghai and one of the carrier's kind
+		Engine.Frame();
+		var born = GameSystemScript.dollExistDollScriptArray.Cast<DollScript>().Where(d => d.transform.position.x < -4).ToList();
+		Assert.Equal(4, born.Count);
+		Assert.All(born, d => Assert.Equal(K.SHANGHAI, d.dollKind));
+		Assert.Equal(4, GameDataScript.dollBornNum[0]);
+		Assert.Equal(new[] { "Area_Cake_1" }, GameDataScript.dollPlusItem.Cast<string>());
+		enemy = ItemWorld.Item("Enemy", GameSystemScript.ITEMKIND.ENEMY, new Vector3(0, 0, 2.4f), false, 1);	// a beaten one's body
+		Throw();
+		Assert.True(Play.Until(() => enemy == null, 6));
+		Engine.Frame();
+		Assert.Equal(5, GameDataScript.dollBornNum[0]);				// its one doll
+		Assert.Equal(5, GameObject.FindGameObjectsWithTag("Ten_Mark").Length);	// and its marks
 		NoErrors();
 	}
 }
