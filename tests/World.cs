@@ -15,6 +15,7 @@ public static class World {
 	/// as seen. Returns the temporary home.</summary>
 	public static string Start (bool story = false) {
 		string home = Play.Fresh();
+		Engine.log = s => Console.WriteLine(s);
 		foreach (var f in typeof(GameSystemScript).GetFields(BindingFlags.Static | BindingFlags.Public))
 			if (f.FieldType == typeof(GameObject)) f.SetValue(null, null);	// prefab slots from an earlier start
 		prefabs = null;
@@ -28,6 +29,7 @@ public static class World {
 		SystemScript.tutorial = story;
 		SystemScript.voiceFlg = true;
 		GameSystemScript.titleStartFlg = true;
+		GameSystemScript.YajirusiTexSet();	// as the file screen loads it
 		GameSystemScript.DataInitialize();
 		GameSystemScript.DayStartInitialize();
 		if (!story) { GameDataScript.shinarioEndList.Add(1); GameDataScript.shinarioEndList.Add(22); }
@@ -107,8 +109,8 @@ public static class World {
 		target.AddComponent<TargetCursorScript>().effect = Effect("TargetCursorEffect");
 		var slots = Node("DollPosition", p);
 		for (int i = 0; i < 110; i++) {
-			var slot = Node("DollPosition" + i.ToString("000"), slots, new Vector3(new[] { 0, -0.5f, 0.5f, -1, 1 }[i % 5], 0, -0.8f - i / 5 * 0.6f));
-			if (i == 0) { Box(slot, new Vector3(0.6f, 2, 0.6f), true).enabled = false; slot.AddComponent<DollThrowPointScript>(); }
+			var slot = Node("DollPosition" + i.ToString("000"), slots, new Vector3(new[] { 0, -1, 1, -2, 2 }[i % 5], 0, -0.8f - i / 5 * 0.8f));
+			if (i == 0) { Box(slot, new Vector3(0.8f, 2, 1.4f), true).enabled = false; slot.AddComponent<DollThrowPointScript>(); }	// the dolls stop 0.5 short
 		}
 		var ps = p.AddComponent<PlayerScript>();
 		ps.commandAnimation = Clip("command"); ps.backCommandAnimation = Clip("backCommand"); ps.yarareAnimation = Clip("yarare");
@@ -134,7 +136,7 @@ public static class World {
 		s.dollLondonPrefab = Doll("London", K.LONDON, "London_Model");
 		s.dollOedoPrefab = Doll("Oedo", K.OEDO, "Oedo_Model");
 		s.dollGolyatPrefab = Doll("Golyat", K.GOLYAT, "Golyat_Model");
-		var kept = new[] { "dollEffect", "enemyEffect", "dollIce", "dollFire", "dollPoison", "itemStarEffect", "itemMark", "marisa", "P_Mark", "B_Mark", "Ten_Mark", "archiveMemo" };
+		var kept = new[] { "dollEffect", "enemyEffect", "dollIce", "dollFire", "dollPoison", "itemStarEffect", "itemMark", "marisa", "P_Mark", "B_Mark", "Ten_Mark", "archiveMemo", "dollBullet", "dollLaser" };
 		foreach (var f in typeof(GamePrefabScript).GetFields()) {
 			string n = char.ToUpper(f.Name[0]) + f.Name.Substring(1);
 			if (f.FieldType == typeof(GameObject) && f.GetValue(s) == null) f.SetValue(s, Array.IndexOf(kept, f.Name) >= 0 ? Prefab(n) : Effect(n));
@@ -167,15 +169,16 @@ public static class World {
 		ds.sittingAnimation = Clip("sitting"); ds.carryAnimation = Clip("carry"); ds.throwAnimation = Clip("throw");
 		ds.attackAnimation = Clip("attack"); ds.pokapokaAnimation = Clip("pokapoka");
 		Anim(Node(model, d), "idle", "move", "fly", "shot", "sitting", "carry", "throw", "attack", "pokapoka");
+		d.transform.Find(model).GetComponent<Animation>().AddClip(new AnimationClip { length = 1.5f }, "attack");
 		Node(model + "/zCenter/zKosi", d, new Vector3(0, 0.3f, 0));
 		Box(Node("Mesh", d, Vector3.zero, "Doll2", DollLayer), new Vector3(0.3f, 0.6f, 0.3f), false).center = new Vector3(0, 0.3f, 0);
 		Sphere(Node("DollTouchAlice", d), 0.5f).gameObject.AddComponent<DollTouchAliceScript>();
 		var hit = Effect("EnemyDamageEffect");
 		if (model == "ShanghaiLance_Model" || model == "ShanghaiShield_Model") {
-			Box(Node("DollTouchLance", d), new Vector3(1, 1, 2), true).center = new Vector3(0, 0.3f, 1);
+			Box(Node("DollTouchLance", d), new Vector3(0.6f, 0.6f, 1.5f), true).center = new Vector3(0, 0.3f, 0.75f);
 			d.transform.Find("DollTouchLance").gameObject.AddComponent<DollTouchLanceScript>();
-			var lance = Node(model + "/zCenter/zKosi/zArm_R_/zLance/LanceAttack", d, new Vector3(0, 0.3f, 0.5f));
-			Box(lance, new Vector3(0.3f, 0.5f, 1.5f), true);
+			var lance = Node(model + "/zCenter/zKosi/zArm_R_/zLance/LanceAttack", d, new Vector3(0, 0, 0.9f));
+			Box(lance, new Vector3(0.3f, 0.6f, 1.6f), true);
 			lance.AddComponent<LanceAttackScript>().enemyDamageEffectPrefab = hit;
 		} else if (kind != K.OEDO && kind != K.GOLYAT) {
 			Box(Node("PokapokaAttack", d), new Vector3(0.6f, 0.6f, 0.8f), true).center = new Vector3(0, 0.3f, 0.4f);
@@ -187,11 +190,11 @@ public static class World {
 	}
 
 	// ---- things to hit ----
-	/// <summary>A barricade (300 HP) with its "Position/Position1..7" spots on the side facing -z.</summary>
+	/// <summary>A barricade (300 HP) facing -z with its "Position/Position1..7" spots (the dolls' aims) inside it.</summary>
 	public static BarricadeScript Barricade (Vector3 at, GameSystemScript.BARRICADETYPE type = GameSystemScript.BARRICADETYPE.GREEN, int no = 0) {
 		var b = Node("Barricade", null, at, "Barricade", BarricadeLayer);
 		Box(b, new Vector3(3, 3, 0.5f), false).center = new Vector3(0, 1, 0);
-		for (int i = 1; i <= 7; i++) Node("Position/Position" + i, b, new Vector3(-1.5f + (i - 1) * 0.5f, 0, -0.6f));
+		for (int i = 1; i <= 7; i++) Node("Position/Position" + i, b, new Vector3(-1.2f + (i - 1) * 0.4f, 0, 0));
 		var s = b.AddComponent<BarricadeScript>();
 		s.type = type; s.no = no; s.barricadeCrash = Effect("BarricadeCrash");
 		return s;
