@@ -67,6 +67,7 @@ public class EnemySpawnScript : MonoBehaviour {
 	
     IEnumerator Time1(float time){
 		yield return new WaitForSeconds(time);
+		Instantiate(enemyKind == GameSystemScript.ENEMYKIND.KEDAMA_SMALL ? gamePrefabScript.enemyKedamaSmallPrefab : gamePrefabScript.enemyMonster2Prefab, transform.position, Quaternion.identity);
     }	  
 	
 	//1秒
