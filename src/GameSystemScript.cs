@@ -1084,7 +1084,7 @@ public class GameSystemScript : MonoBehaviour {
 			case DOLLKIND.OEDO :	
 				body = dollObject.transform.Find("Oedo_Model/zCenter/zKosi").gameObject;break;
 			case DOLLKIND.GOLYAT :	
-				body = dollObject.transform.Find("golyat_Model/zCenter/zKosi").gameObject;break;
+				body = dollObject.transform.Find("Golyat_Model/zCenter/zKosi").gameObject;break;
 			}	
 			dollExistBodyArray.Add(body);
 		}
@@ -1917,7 +1917,7 @@ public class GameSystemScript : MonoBehaviour {
 				case GameSystemScript.DOLLKIND.LONDON: no = 2;break;
 
 				}
-				GameDataScript.dollLostNum[no]++;
+				if(no >= 0) GameDataScript.dollLostNum[no]++;
 				dollScript.ExistFlg = false;
 				AudioSource.PlayClipAtPoint(sePichu,doll.transform.position , SystemScript.volumeSE);
 				if(dollScript.ActionStatus == DOLLACTIONSTATUS.ITHAS)
