@@ -120,4 +120,23 @@ public class EnemyTests {
 		Assert.Equal(28, ice.Hp);
 		NoErrors();
 	}
+
+	static List<DollScript> Dolls () { return GameSystemScript.dollExistDollScriptArray.Cast<DollScript>().ToList(); }
+
+	[Fact]
+	public void ACrowStealsUpToSixFollowingDollsAndDropsThemAtTheHouse () {
+		var p = Area(7, () => EnemyWorld.Crow(new Vector3(0, 0, -8)));
+		var crow = GameObject.Find("EnemyCrow");
+		var house = GameObject.Find("HouseArea").transform.position;
+		Assert.True(Play.Until(() => GameSystemScript.dollPlayerArray.Count < 7, 4));	// it flies at the party behind Alice
+		Engine.Run(1);
+		Assert.Equal(1, GameSystemScript.dollPlayerArray.Count);						// six in its claws
+		Assert.Equal(6, Dolls().Count(d => d.ActionStatus == GameSystemScript.DOLLACTIONSTATUS.ENEMYTAKE));
+		Assert.True(Play.Until(() => Dolls().Count(d => d.ActionStatus == GameSystemScript.DOLLACTIONSTATUS.FREE
+			&& (d.transform.position - house).magnitude < 2) == 6, 20));				// left at the house
+		Engine.Run(1);
+		Assert.True((crow.transform.position - house).magnitude > 2);					// and off it goes
+		Assert.Equal(7, Dolls().Count);
+		NoErrors();
+	}
 }

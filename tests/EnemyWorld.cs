@@ -95,6 +95,13 @@ public static class EnemyWorld {
 		return e;
 	}
 
+	/// <summary>A crow with "CrowTake", the claws that catch the dolls it reaches.</summary>
+	public static EnemyCrowScript Crow (Vector3 at) {
+		var crow = Enemy<EnemyCrowScript>("EnemyCrow", at, "Crow");
+		World.Box(World.Node("CrowTake", crow.gameObject), new Vector3(5, 2, 5), true).gameObject.AddComponent<EnemyCrowTakeScript>();
+		return crow;
+	}
+
 	public static GameObject Bullet () {
 		var b = World.Prefab("EnemyBullet");
 		World.Sphere(b, 0.2f);
