@@ -22,6 +22,8 @@ public class EnemyTests {
 		GameDataScript.itemGetList.Add(item);
 		foreach (int n in scenes) GameDataScript.shinarioEndList.Add(n);
 	}
+	// the score marks dropped: lying about or already picked up
+	static int Marks () { return EnemyWorld.Count("Ten_Mark(Clone)") + GameDataScript.ten_MarkNum; }
 	void NoErrors () { Assert.True(errors.Count == 0, string.Join("\n", errors.Take(3))); }
 
 	[Fact]
@@ -41,7 +43,7 @@ public class EnemyTests {
 		Assert.Equal(5, EnemyWorld.Kick(p, k, 8));						// 10 HP, 2 a kick
 		Assert.True(k == null);
 		Assert.Equal(1, EnemyWorld.Count("ItemDrop(Clone)"));
-		Assert.Equal(5, EnemyWorld.Count("Ten_Mark(Clone)"));			// the item's base unit + 4
+		Assert.Equal(5, Marks());			// the item's base unit + 4
 		Assert.Contains("Area_EnemyKedama_1", GameDataScript.areaEnemyDestroyList.Cast<string>());
 		World.Enter("Area");											// back the same day: still gone
 		Assert.Null(GameObject.Find("EnemyKedama"));
@@ -85,7 +87,7 @@ public class EnemyTests {
 		Assert.Equal(kicks, EnemyWorld.Kick(p, e, 20));
 		Assert.True(e == null);
 		Assert.Equal(items, EnemyWorld.Count("ItemDrop(Clone)"));
-		Assert.Equal(4 + items, EnemyWorld.Count("Ten_Mark(Clone)"));
+		Assert.Equal(4 + items, Marks());
 		Assert.Contains("Area_" + name + "_1", GameDataScript.areaEnemyDestroyList.Cast<string>());
 		NoErrors();
 	}
@@ -101,7 +103,7 @@ public class EnemyTests {
 		Owned(GameSystemScript.ITEMKIND.JIZOU, 19, 20);								// Alice's kick burns now
 		Assert.Equal(8, EnemyWorld.Kick(p, h, 10));
 		Assert.True(h == null);
-		Assert.Equal(4, EnemyWorld.Count("Ten_Mark(Clone)"));
+		Assert.Equal(4, Marks());
 		Assert.Equal(0, EnemyWorld.Count("ItemDrop(Clone)"));
 
 		World.Start();
@@ -137,6 +139,76 @@ public class EnemyTests {
 		Engine.Run(1);
 		Assert.True((crow.transform.position - house).magnitude > 2);					// and off it goes
 		Assert.Equal(7, Dolls().Count);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ASilkwormWalksItsRoundRunsOnceHitAndDropsItsItemWhenBeaten () {
+		var p = Area(0, () => EnemyWorld.Tensan(new Vector3(0, 0, 6)));
+		var t = GameObject.Find("EnemyTensan").GetComponent<EnemyTensanScript>();
+		var anim = t.transform.Find("Model_Tensan").GetComponent<Animation>();
+		Engine.Run(2);
+		Assert.True((t.transform.position - new Vector3(0, 0, 6)).magnitude > 0.5f);		// it noticed Alice and walks its round
+		Assert.Equal("walkAnimation", anim.clipName);
+		Assert.Equal(1, EnemyWorld.Kick(p, t, 1, 0.6f));
+		Assert.Equal(98, t.Hp);
+		Engine.Frame();
+		Assert.Equal(1, EnemyWorld.Count("Uooooooooo(Clone)"));							// its cry over its head
+		Assert.Equal("runAnimation", anim.clipName);
+		float run = 0;
+		for (int i = 0; i < 50; i++) { var at = t.transform.position; Engine.Frame(); run += (t.transform.position - at).magnitude; }
+		Assert.InRange(run, 1.4f, 1.6f);												// runs at 1.5 m/s
+		t.Hp = 2;																			// (the rest of its 100 HP taken)
+		Assert.Equal(1, EnemyWorld.Kick(p, t, 3, 0.6f));
+		Assert.True(t == null);
+		var item = GameObject.Find("ItemTensan(Clone)");
+		Assert.True(item.GetComponent<Rigidbody>().velocity.y > 0);						// thrown up
+		Assert.Equal(4, Marks());
+		Assert.Contains("Area_EnemyTensan_1", GameDataScript.areaEnemyDestroyList.Cast<string>());
+		NoErrors();
+	}
+
+	[Fact]
+	public void ASpawnerPlaysItsEffectWhenAliceComesNearAndItsEnemyAppears () {
+		var p = Area(0, () => {
+			EnemyWorld.Spawner(new Vector3(0, 0, 6), GameSystemScript.ENEMYKIND.KEDAMA_SMALL);
+			EnemyWorld.Spawner(new Vector3(-6, 0, 6), GameSystemScript.ENEMYKIND.BAKEBAKE);
+		});
+		var spawn = GameObject.Find("EnemySpawn");
+		Engine.Run(1);
+		Assert.Equal(0, EnemyWorld.Count("SpawnEffect(Clone)"));						// far away: nothing
+		EnemyWorld.Reach(p, () => spawn.transform.position, 1.9f);
+		Assert.Equal(1, EnemyWorld.Count("SpawnEffect(Clone)"));
+		Assert.True(Play.Until(() => EnemyWorld.Count("EnemyKedama(Clone)") == 1, 0.6f));	// half a second later
+		var kedama = GameObject.Find("EnemyKedama(Clone)").GetComponent<EnemyScript>();
+		Assert.True((kedama.transform.position - new Vector3(0, 0, 6)).magnitude < 0.5f);
+		Engine.Frame();
+		Assert.Equal(10, kedama.Hp);													// a small kedama
+		Assert.True(Play.Until(() => GameDataScript.playerHp < 10, 6));				// that turns and shoots her
+		Assert.True(spawn == null);														// the spawner is used up
+		EnemyWorld.Reach(p, () => new Vector3(-6, 0, 6), 1.9f);
+		Assert.True(Play.Until(() => EnemyWorld.Count("EnemyMonster2(Clone)") == 1, 0.6f));
+		Engine.Frame();
+		Assert.Equal(22, GameObject.Find("EnemyMonster2(Clone)").GetComponent<EnemyScript>().Hp);	// a bakebake
+		Assert.Equal(1, EnemyWorld.Count("EnemyKedama(Clone)"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void ABulletBaseHandsItsFlightOnToTheBulletItMakes () {
+		var p = Area(0, () => {
+			var fairy = (EnemyZakoFairyScript)EnemyWorld.Field("EnemyZakoFairyNormal", new Vector3(0, 0, 5));
+			var b = World.Prefab("EnemyBulletBase");
+			b.AddComponent<EnemyBulletScript>();
+			b.AddComponent<EnemyBulletBaseScript>().bullet = EnemyWorld.Bullet();
+			fairy.enemyBulletPrefab = b;
+		});
+		Assert.True(Play.Until(() => EnemyWorld.Count("EnemyBullet(Clone)") == 1, 5));
+		var bullet = GameObject.Find("EnemyBullet(Clone)");
+		float z = bullet.transform.position.z;
+		Engine.Run(0.5f);
+		Assert.InRange(z - bullet.transform.position.z, 2.4f, 2.6f);					// 5 m/s toward Alice
+		Assert.True(Play.Until(() => GameDataScript.playerHp < 10, 2));
 		NoErrors();
 	}
 }

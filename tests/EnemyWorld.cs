@@ -31,8 +31,8 @@ public static class EnemyWorld {
 	}
 
 	/// <summary>A kedama (EnemyScript) of the kind, awake, with its bullet.</summary>
-	public static EnemyScript Kedama (Vector3 at, GameSystemScript.ENEMYKIND kind = GameSystemScript.ENEMYKIND.KEDAMA_SMALL, bool prefab = false) {
-		var s = Body("EnemyKedama", at, null, 8, prefab).AddComponent<EnemyScript>();
+	public static EnemyScript Kedama (Vector3 at, GameSystemScript.ENEMYKIND kind = GameSystemScript.ENEMYKIND.KEDAMA_SMALL, bool prefab = false, string name = "EnemyKedama") {
+		var s = Body(name, at, null, 8, prefab).AddComponent<EnemyScript>();
 		s.enemyKind = kind; s.no = prefab ? 0 : 1; s.item = Item("ItemDrop");
 		s.enemyBulletPrefab = Bullet();
 		return s;
@@ -102,6 +102,28 @@ public static class EnemyWorld {
 		return crow;
 	}
 
+	/// <summary>The silkworm walking its round of three points, its "Uooooooooo" cry and the item it holds.</summary>
+	public static EnemyTensanScript Tensan (Vector3 at) {
+		var t = Enemy<EnemyTensanScript>("EnemyTensan", at, "Model_Tensan");
+		t.point = new[] { new Vector3(6, 0, 0), new Vector3(6, 0, 6), new Vector3(0, 0, 6) }.Select((v, i) => World.Node("TensanPoint" + i, null, at + v)).ToArray();
+		t.itemTensan = Item("ItemTensan", GameSystemScript.ITEMKIND.TENSAN);
+		t.Uooooooooo = World.Prefab("Uooooooooo");
+		t.Uooooooooo.AddComponent<UoooooooooScript>();
+		return t;
+	}
+
+	/// <summary>A spawner of the kind; the scene's GamePrefab gets the two enemy prefabs spawners copy.</summary>
+	public static EnemySpawnScript Spawner (Vector3 at, GameSystemScript.ENEMYKIND kind) {
+		var g = GameObject.Find("GamePrefab").GetComponent<GamePrefabScript>();
+		if (g.enemyKedamaSmallPrefab.GetComponent<EnemyScript>() == null) {	// World leaves them blank
+			g.enemyKedamaSmallPrefab = Kedama(Vector3.zero, GameSystemScript.ENEMYKIND.KEDAMA_SMALL, true).gameObject;
+			g.enemyMonster2Prefab = Kedama(Vector3.zero, GameSystemScript.ENEMYKIND.BAKEBAKE, true, "EnemyMonster2").gameObject;
+		}
+		var s = World.Node("EnemySpawn", null, at).AddComponent<EnemySpawnScript>();
+		s.enemyKind = kind; s.spawnEffectPrefab = World.Effect("SpawnEffect");
+		return s;
+	}
+
 	public static GameObject Bullet () {
 		var b = World.Prefab("EnemyBullet");
 		World.Sphere(b, 0.2f);
@@ -144,11 +166,11 @@ public static class EnemyWorld {
 	}
 
 	/// <summary>Kicks (a tap of Fire1) until the enemy is gone or the kicks run out; the kicks that hurt.</summary>
-	public static int Kick (GameObject p, EnemyBasicClass e, int kicks) {
+	public static int Kick (GameObject p, EnemyBasicClass e, int kicks, float within = 1.2f) {
 		int hurt = 0;
 		for (int i = 0; i < kicks && e != null; i++) {
 			int hp = e.Hp;
-			Reach(p, () => e.transform.position, 1.2f, 2);
+			Reach(p, () => e.transform.position, within, 2);
 			Input.Press("Fire1");
 			if (Play.Until(() => e == null || e.Hp < hp, 0.5f)) hurt++;
 			Engine.Run(0.5f);
