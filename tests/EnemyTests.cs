@@ -211,4 +211,19 @@ public class EnemyTests {
 		Assert.True(Play.Until(() => GameDataScript.playerHp < 10, 2));
 		NoErrors();
 	}
+
+	[Fact]
+	public void AKedamaAimsAtTheNearerOfAliceAndADollAndShootsOnlyWhenItsRayReaches () {
+		var p = Area(1, () => {
+			EnemyWorld.Kedama(new Vector3(0, 0, -7));
+			World.Box(World.Node("Wall", null, new Vector3(0, 0, -3), "Untagged", World.WallLayer), new Vector3(4, 3, 0.5f), false);
+		});
+		var doll = Dolls()[0];
+		bool shot = Play.Until(() => EnemyWorld.Count("EnemyBullet(Clone)") > 0, 5);
+		Assert.False(shot);																// the wall stops its aim
+		UnityEngine.Object.Destroy(GameObject.Find("Wall"));
+		Assert.True(Play.Until(() => doll.Hp < 4, 6));									// the doll behind Alice is nearer
+		Assert.Equal(10, GameDataScript.playerHp);
+		NoErrors();
+	}
 }
