@@ -33,7 +33,7 @@ public class EnemyCrowTakeScript : MonoBehaviour {
 					AudioSource.PlayClipAtPoint(GameSystemScript.seCatch, transform.position, SystemScript.volumeSE);
 					int dollID = other.gameObject.GetInstanceID();
 					int existNo = GameSystemScript.dollExistIDArray.IndexOf(dollID);
-					if (existNo != -1 && dollScript.ActionStatus != GameSystemScript.DOLLACTIONSTATUS.ENEMYTAKE) {
+					if (existNo != -1) {
 						DollScript	dollScript2 = (DollScript)GameSystemScript.dollExistDollScriptArray[existNo];
 						//持っていたら
 						if (dollScript2.ActionStatus == GameSystemScript.DOLLACTIONSTATUS.ITHAS) {

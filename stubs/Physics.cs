@@ -126,7 +126,7 @@ namespace UnityEngine {
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static readonly HashSet<(int, int)> ignoredPairs = new HashSet<(int, int)>();
 		static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
-		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		static Dictionary<(GameObject, GameObject), (Collider, Collider)> touching = new Dictionary<(GameObject, GameObject), (Collider, Collider)>();
 
 		internal static void Reset () { ignoredPairs.Clear(); ignoredLayers.Clear(); touching.Clear(); }
 
@@ -210,18 +210,21 @@ namespace UnityEngine {
 				var agent = g.GetComponent<NavMeshAgent>();
 				if (agent != null) agent.Step(dt);
 			}
+			// one contact for each two objects, however many of their colliders overlap
 			var all = All();
-			var now = new HashSet<(Collider, Collider)>();
+			var now = new Dictionary<(GameObject, GameObject), (Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++) {
 					Collider a = all[i], b = all[j];
 					if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject || Ignored(a, b)) continue;
-					if (a.bounds.Intersects(b.bounds)) now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
+					if (a.GetInstanceID() > b.GetInstanceID()) { Collider s = a; a = b; b = s; }
+					var key = (a.gameObject, b.gameObject);
+					if (a.bounds.Intersects(b.bounds) && (!now.ContainsKey(key) || a is CharacterController || b is CharacterController)) now[key] = (a, b);
 				}
 			var before = touching;
 			touching = now;
-			foreach (var p in now) Message(p, before.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
-			foreach (var p in before) if (!now.Contains(p)) Message(p, "OnTriggerExit");
+			foreach (var p in now) Message(p.Value, before.ContainsKey(p.Key) ? "OnTriggerStay" : "OnTriggerEnter");
+			foreach (var p in before) if (!now.ContainsKey(p.Key)) Message(p.Value, "OnTriggerExit");
 		}
 
 		static void Message ((Collider, Collider) p, string name) {
