@@ -217,7 +217,7 @@ namespace UnityEngine {
 				for (int j = i + 1; j < all.Count; j++) {
 					Collider a = all[i], b = all[j];
 					if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject || Ignored(a, b)) continue;
-					if (a.GetInstanceID() > b.GetInstanceID()) { Collider s = a; a = b; b = s; }
+					if (a.gameObject.GetInstanceID() > b.gameObject.GetInstanceID()) { Collider s = a; a = b; b = s; }
 					var key = (a.gameObject, b.gameObject);
 					if (a.bounds.Intersects(b.bounds) && (!now.ContainsKey(key) || a is CharacterController || b is CharacterController)) now[key] = (a, b);
 				}

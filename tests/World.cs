@@ -49,7 +49,11 @@ public static class World {
 	public static GameObject Enter (string scene) {
 		if (scene != "Room") GameDataScript.placeKind = GameSystemScript.PLACEKIND.AREA;
 		Engine.LoadScene(scene);
-		Play.Until(() => GameSystemScript.shanghaiOutFlg == 2 || scene == "Room", 3);
+		int first = Time.frameCount + 1;
+		Play.Until(() => {
+			if (Time.frameCount == first) UnityEngine.Random.seed = 1;	// GameMainScript seeds from the clock: fixed, runs repeat
+			return GameSystemScript.shanghaiOutFlg == 2 || scene == "Room";
+		}, 3);
 		return GameSystemScript.player;
 	}
 
