@@ -17,7 +17,7 @@ public static class Program {
 
 	public static int Main () {
 		Scenes.Register();
-		Engine.sceneLoaded = name => Console.WriteLine("== scene loaded: " + name + " ==");
+		Engine.sceneLoaded = name => { Show(); Console.WriteLine("== scene loaded: " + name + " =="); };
 		Engine.LoadScene("StartLogo");
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null) {
@@ -43,9 +43,13 @@ public static class Program {
 		return 0;
 	}
 
-	// one frame; the labels are printed when they change
 	static void Frame () {
 		Engine.Frame();
+		Show();
+	}
+
+	// the labels drawn, printed when they change
+	static void Show () {
 		var texts = new List<string>();
 		foreach (var l in GUI.labels) if (!string.IsNullOrEmpty(l.text) && !texts.Contains(l.text)) texts.Add(l.text);
 		string now = string.Join(" | ", texts);
