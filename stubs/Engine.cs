@@ -84,7 +84,6 @@ namespace UnityEngine {
 
 	public class Behaviour : Component {
 		public bool enabled = true;
-		public bool isActiveAndEnabled { get { return enabled && go.activeInHierarchy; } }
 	}
 
 	public class Coroutine {
@@ -108,7 +107,6 @@ namespace UnityEngine {
 			Engine.Advance(co);
 			return co;
 		}
-		public void StopAllCoroutines () { Engine.coroutines.RemoveAll(c => c.owner == (object)this); }
 		public static void print (object message) { Debug.Log(message); }
 
 		internal override Component CloneFor (GameObject target) {
@@ -187,13 +185,6 @@ namespace UnityEngine {
 			return null;
 		}
 		public T[] GetComponents<T> () where T : Component { return components.OfType<T>().Where(c => !c.destroyed).ToArray(); }
-		public T GetComponentInChildren<T> () where T : Component {
-			var c = GetComponent<T>();
-			if (c != null) return c;
-			foreach (Transform ch in transform.children) { c = ch.go.GetComponentInChildren<T>(); if (c != null) return c; }
-			return null;
-		}
-
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
@@ -327,7 +318,7 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static string loadedLevelName { get; internal set; } = "";
-		public static void LoadLevel (string name) { Engine.pendingLoad = name; Engine.pendingAdditive = false; }
+		public static void LoadLevel (string name) { Engine.pendingLoad = name; }
 		public static void LoadLevelAdditive (string name) { Engine.pendingAdditiveLoads.Add(name); }
 		public static void Quit () { Engine.quit = true; }
 	}
@@ -337,7 +328,6 @@ namespace UnityEngine {
 		public static void LogWarning (object message) { Log(message); }
 		public static void LogError (object message) { Log(message); }
 		public static void DrawRay (Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawLine (Vector3 start, Vector3 end, Color color) { }
 	}
 
 	/// <summary>The host's part of the engine: scenes, the frame loop and the fixed time step (stand-in only).</summary>
@@ -352,7 +342,6 @@ namespace UnityEngine {
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static string pendingLoad;
-		internal static bool pendingAdditive;
 		internal static readonly List<string> pendingAdditiveLoads = new List<string>();
 		internal static readonly object Skip = new object();
 

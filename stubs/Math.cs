@@ -618,13 +618,6 @@ namespace UnityEngine
 			return name != null && layers.TryGetValue(name, out layer) ? layer : -1;
 		}
 
-		public static string LayerToName(int layer)
-		{
-			foreach (KeyValuePair<string, int> kv in layers)
-				if (kv.Value == layer) return kv.Key;
-			return "";
-		}
-
 		// Stand-in-only: lets the host name user layers.
 		public static void SetLayerName(int layer, string name)
 		{

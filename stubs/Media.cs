@@ -21,7 +21,6 @@ namespace UnityEngine {
 			pixels = new Color[width * height];
 		}
 		public void SetPixel (int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
-		public Color GetPixel (int x, int y) { return pixels[y * width + x]; }
 		public void Apply () { }
 	}
 
@@ -74,9 +73,6 @@ namespace UnityEngine {
 			played.Add((clip == null ? null : clip.name, volume));
 		}
 		public void Stop () { playing = false; }
-		public void Pause () { playing = false; }
-		public void PlayOneShot (AudioClip c, float volumeScale) { played.Add((c == null ? null : c.name, volume * volumeScale)); }
-		public void PlayOneShot (AudioClip c) { PlayOneShot(c, 1f); }
 		public static void PlayClipAtPoint (AudioClip c, Vector3 position, float volume) { played.Add((c == null ? null : c.name, volume)); }
 		public static void PlayClipAtPoint (AudioClip c, Vector3 position) { PlayClipAtPoint(c, position, 1f); }
 	}
@@ -133,7 +129,6 @@ namespace UnityEngine {
 	public class Renderer : Component {
 		public bool enabled = true;
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		internal override Component CloneFor (GameObject target) {
 			var r = (Renderer)base.CloneFor(target);
 			r.material = new Material { color = material.color };
@@ -144,9 +139,6 @@ namespace UnityEngine {
 	public class LineRenderer : Renderer {
 		readonly Dictionary<int, Vector3> points = new Dictionary<int, Vector3>();
 		public void SetPosition (int index, Vector3 position) { points[index] = position; }
-		public void SetVertexCount (int count) { }
-		public void SetColors (Color start, Color end) { }
-		public void SetWidth (float start, float end) { }
 	}
 
 	public class Skybox : Behaviour {
@@ -189,7 +181,5 @@ namespace UnityEngine {
 	public static class Gizmos {
 		public static Color color;
 		public static void DrawSphere (Vector3 center, float radius) { }
-		public static void DrawWireSphere (Vector3 center, float radius) { }
-		public static void DrawCube (Vector3 center, Vector3 size) { }
 	}
 }

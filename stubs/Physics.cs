@@ -260,8 +260,6 @@ namespace UnityEngine {
 		public bool SetDestination (Vector3 target) { dest = target; hasDest = true; stopped = false; return true; }
 		public void Stop () { stopped = true; }
 		public void Stop (bool stopUpdates) { stopped = true; }
-		public void Resume () { stopped = false; }
-		public void ResetPath () { hasDest = false; }
 		public bool CalculatePath (Vector3 target, NavMeshPath path) {
 			path.status = NavMeshPathStatus.PathComplete;
 			path.corners = new[] { transform.position, target };
