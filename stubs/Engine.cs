@@ -405,18 +405,23 @@ namespace UnityEngine {
 				if (co.owner.destroyed || !co.owner.go.activeInHierarchy) { coroutines.Remove(co); continue; }
 				if (Time.time + 1e-4f >= co.resumeAt) { coroutines.Remove(co); Advance(co); }
 			}
+			DestroyPending();	// what the frame destroyed is gone before its GUI is drawn
 			GUI.Reset();
 			foreach (var b in Behaviours()) if (Runs(b)) { GUI.BeginScript(); Send(b, "OnGUI"); }
 			EndOfFrame();
 		}
 
-		internal static void EndOfFrame () {
+		static void DestroyPending () {
 			while (pendingDestroy.Count > 0) {
 				var list = pendingDestroy.ToArray();
 				pendingDestroy.Clear();
 				foreach (var o in list) DestroyNow(o);
 			}
 			objects.RemoveAll(g => g.destroyed);
+		}
+
+		internal static void EndOfFrame () {
+			DestroyPending();
 			if (pendingLoad != null) {
 				string name = pendingLoad;
 				pendingLoad = null;

@@ -1,6 +1,7 @@
 // Stand-in for the game engine's physics and navigation (Unity 4 API), in its plainest working form:
-// colliders are axis-aligned boxes, rays test against them, triggers come from overlaps each frame, the
-// ground is flat at y = 0, and a NavMeshAgent walks in a straight line to its destination.
+// colliders are boxes (a BoxCollider turns with its object), rays test against their world boxes, triggers
+// come from overlaps each frame, the ground is flat at y = 0, and a NavMeshAgent stands on it and walks in a
+// straight line to its destination.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,6 +31,30 @@ namespace UnityEngine {
 				}
 				return new Bounds(transform.TransformPoint(center), e * 2);
 			}
+		}
+		// the box itself for contacts: a BoxCollider turns with its object, the others stand in their world box
+		internal Vector3[] Axes () {
+			Quaternion r = this is BoxCollider ? transform.rotation : Quaternion.identity;
+			Vector3 s = transform.lossyScale, e = this is BoxCollider ? Extents : bounds.extents;
+			if (this is BoxCollider) e = new Vector3(Mathf.Abs(e.x * s.x), Mathf.Abs(e.y * s.y), Mathf.Abs(e.z * s.z));
+			return new[] { r * new Vector3(e.x, 0, 0), r * new Vector3(0, e.y, 0), r * new Vector3(0, 0, e.z) };
+		}
+		// separating axes: the faces of both boxes and the crosses of their edges
+		internal bool Touches (Collider o) {
+			if (!(this is BoxCollider || o is BoxCollider)) return bounds.Intersects(o.bounds);
+			Vector3[] a = Axes(), b = o.Axes();
+			Vector3 d = o.bounds.center - bounds.center;
+			var tests = new List<Vector3>();
+			foreach (Vector3 u in a) { tests.Add(u); foreach (Vector3 v in b) tests.Add(Vector3.Cross(u, v)); }
+			tests.AddRange(b);
+			foreach (Vector3 n in tests) {
+				if (n.sqrMagnitude < 1e-10f) continue;
+				float ra = 0, rb = 0;
+				foreach (Vector3 u in a) ra += Mathf.Abs(Vector3.Dot(u, n));
+				foreach (Vector3 v in b) rb += Mathf.Abs(Vector3.Dot(v, n));
+				if (Mathf.Abs(Vector3.Dot(d, n)) > ra + rb) return false;
+			}
+			return true;
 		}
 		internal bool Live { get { return enabled && !destroyed && gameObject.activeInHierarchy && !gameObject.IsPrefab; } }
 	}
@@ -219,7 +244,7 @@ namespace UnityEngine {
 					if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject || Ignored(a, b)) continue;
 					if (a.gameObject.GetInstanceID() > b.gameObject.GetInstanceID()) { Collider s = a; a = b; b = s; }
 					var key = (a.gameObject, b.gameObject);
-					if (a.bounds.Intersects(b.bounds) && (!now.ContainsKey(key) || a is CharacterController || b is CharacterController)) now[key] = (a, b);
+					if (a.Touches(b) && (!now.ContainsKey(key) || a is CharacterController || b is CharacterController)) now[key] = (a, b);
 				}
 			var before = touching;
 			touching = now;
@@ -272,14 +297,17 @@ namespace UnityEngine {
 		// straight-line walk toward the destination on the ground plane
 		internal void Step (float dt) {
 			velocity = Vector3.zero;
-			if (!enabled || stopped || !hasDest) return;
+			if (!enabled) return;
+			Vector3 at = transform.position;
+			transform.position = new Vector3(at.x, baseOffset, at.z);	// an agent that is on stands on the mesh (the ground, y = 0)
+			if (stopped || !hasDest) return;
 			Vector3 d = Flat(dest - transform.position);
 			float dist = d.magnitude;
 			if (dist <= Mathf.Max(stoppingDistance, 0.001f)) return;
 			float move = Mathf.Min(speed * dt, dist);
 			velocity = d / dist * speed;
 			Vector3 p = transform.position + d / dist * move;
-			transform.position = new Vector3(p.x, baseOffset, p.z);	// the agent walks on the mesh (the ground, y = 0)
+			transform.position = p;
 			if (updateRotation) transform.rotation = Quaternion.LookRotation(d);
 		}
 	}

@@ -125,20 +125,23 @@ public class EnemyTests {
 
 	static List<DollScript> Dolls () { return GameSystemScript.dollExistDollScriptArray.Cast<DollScript>().ToList(); }
 
-	[Fact]
-	public void ACrowStealsUpToSixFollowingDollsAndDropsThemAtTheHouse () {
-		var p = Area(7, () => EnemyWorld.Crow(new Vector3(0, 0, -8)));
+	[Theory]
+	[InlineData(7, 0)]		// it flies straight at the party behind Alice
+	[InlineData(3, 6)]		// it turns toward them from the side: its claws a turned box
+	public void ACrowStealsUpToSixFollowingDollsAndDropsThemAtTheHouse (int dolls, float side) {
+		var p = Area(dolls, () => EnemyWorld.Crow(new Vector3(side, 0, -8)));
 		var crow = GameObject.Find("EnemyCrow");
 		var house = GameObject.Find("HouseArea").transform.position;
-		Assert.True(Play.Until(() => GameSystemScript.dollPlayerArray.Count < 7, 4));	// it flies at the party behind Alice
+		int taken = Math.Min(dolls, 6);
+		Assert.True(Play.Until(() => GameSystemScript.dollPlayerArray.Count < dolls, 4));
 		Engine.Run(1);
-		Assert.Equal(1, GameSystemScript.dollPlayerArray.Count);						// six in its claws
-		Assert.Equal(6, Dolls().Count(d => d.ActionStatus == GameSystemScript.DOLLACTIONSTATUS.ENEMYTAKE));
+		Assert.Equal(dolls - taken, GameSystemScript.dollPlayerArray.Count);			// six at most in its claws
+		Assert.Equal(taken, Dolls().Count(d => d.ActionStatus == GameSystemScript.DOLLACTIONSTATUS.ENEMYTAKE));
 		Assert.True(Play.Until(() => Dolls().Count(d => d.ActionStatus == GameSystemScript.DOLLACTIONSTATUS.FREE
-			&& (d.transform.position - house).magnitude < 2) == 6, 20));				// left at the house
+			&& (d.transform.position - house).magnitude < 2) == taken, 20));			// left at the house
 		Engine.Run(1);
 		Assert.True((crow.transform.position - house).magnitude > 2);					// and off it goes
-		Assert.Equal(7, Dolls().Count);
+		Assert.Equal(dolls, Dolls().Count);
 		NoErrors();
 	}
 

@@ -215,6 +215,27 @@ public class PartyTests {
 		Assert.True(errors.Count == 0, string.Join("\n", errors.Take(3)));
 	}
 
+	[Theory]
+	[InlineData(K.SHANGHAI, 0, 3)]		// its shots
+	[InlineData(K.LONDON, 0, 3)]		// its melee
+	[InlineData(K.SHANGHAI, 1, 4)]		// the lance
+	public void ADollThatHitsALowEnemyInTheAirComesDownAndItsAttacksLand (K kind, int powerUp, int damage) {
+		World.Start();
+		World.Party(1, kind, 4, powerUp);
+		Engine.log = s => errors.Add(s);
+		World.Enter("Area");
+		var kedama = EnemyWorld.Kedama(new Vector3(0, 0, 2.5f));	// a small kedama asleep, 1 m tall
+		kedama.sleep = true; kedama.sleepObject = World.Effect("Sleep");
+		Engine.Frame();
+		var doll = Throw();
+		Assert.Equal(S.ATTACK, doll.ActionStatus);				// it hit in the air
+		int hp = kedama.Hp;
+		Assert.True(Play.Until(() => kedama.Hp < hp, 4));
+		Assert.Equal(damage, hp - kedama.Hp);
+		Assert.Equal(0, doll.transform.position.y, 2);			// on the ground, as its agent is on
+		Assert.True(errors.Count == 0, string.Join("\n", errors.Take(3)));
+	}
+
 	static GameObject Trigger<T> (string name, Vector3 at, float size) where T : Component {
 		var g = World.Node(name, null, at);
 		World.Box(g, new Vector3(size, 2, size), true).center = new Vector3(0, 1, 0);

@@ -83,9 +83,23 @@ public class PickupTests {
 		Engine.Run(1);
 		Input.Press("Fire1");
 		Assert.True(Play.Until(() => green == null, 1));
+		Assert.DoesNotContain(GUI.Texts, t => t.EndsWith("/300"));	// gone before the frame's bars are drawn
 		Assert.Equal(new[] { "Area_Barricade_1" }, GameDataScript.barricadeEndList.Cast<string>());
 		Reload();
 		Assert.Equal(new[] { 2 }, Engine.Objects.Select(o => o.GetComponent<BarricadeScript>()).Where(b => b != null && b.gameObject.activeSelf).Select(b => b.no));
+		NoErrors();
+	}
+
+	[Fact]
+	public void DollsLaseringOneBarricadeLeaveTheOneBesideIt () {
+		BarricadeScript green = null, blue = null;
+		Area(() => {
+			green = World.Barricade(new Vector3(0, 0, 2.5f));
+			blue = World.Barricade(new Vector3(5, 0, 2.5f), GameSystemScript.BARRICADETYPE.BLUE, 2);
+		}, null, 3);
+		for (int i = 0; i < 3; i++) Throw();
+		Assert.True(Play.Until(() => green.Hp <= 240, 12));		// shots and lasers from close by, turned to its spots
+		Assert.Equal(300, blue.Hp);
 		NoErrors();
 	}
 
