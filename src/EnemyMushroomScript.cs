@@ -23,4 +23,14 @@ public class EnemyMushroomScript : EnemyBasicClass {
 		}
 		damegeTimeCount += Time.deltaTime;
 	}
+
+	//胞子：触れた人形は毒になる
+	void OnTriggerEnter(Collider other) {
+		if (other.gameObject.tag == "Doll") {
+			DollScript dollScript = other.gameObject.GetComponent<DollScript>();
+			if (dollScript.ActionStatus3 == GameSystemScript.DOLLACTIONSTATUS3.NORMAL) {
+				dollScript.ActionStatus3 = GameSystemScript.DOLLACTIONSTATUS3.POISON0;
+			}
+		}
+	}
 }

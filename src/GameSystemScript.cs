@@ -1283,6 +1283,18 @@ public class GameSystemScript : MonoBehaviour {
 					}					
 				}
 				return;
+			case "SatoriDoll(Clone)" : case "SatoriDoll" :
+				SatoriDollScript satoriDollScript = enemy.GetComponent<SatoriDollScript>();
+				bossFlg = false;
+				satoriDollScript.Hp -= damage;
+				satoriDollScript.HpDspTimeStart = Time.time;
+				if(satoriDollScript.Hp<=0)
+				{
+					AudioSource.PlayClipAtPoint(seGekiha, attackPosition, SystemScript.volumeSE);
+					Instantiate(enemyDestroyEffect,enemy.transform.position,enemy.transform.rotation);
+					Destroy(enemy);
+				}
+				return;
 			case "EnemyOnmyoudama" :
 				EnemyOnmyoudamaScript onmyoudamaScript = enemy.GetComponent<EnemyOnmyoudamaScript>();
 				bossFlg = false;

@@ -39,6 +39,10 @@ public class YuyukoScript : BossBasicScript {
 		hpMax = hp;
 
 		actionStatus = ACTIONSTATUS.START;
+
+		if(GameDataScript.bossList.Contains(5)){
+			capsuleCollider.enabled = false;
+		}
 	}
 
 	// Update is called once per frame

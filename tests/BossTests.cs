@@ -71,6 +71,11 @@ public class BossTests : System.IDisposable {
 		from = shot.transform.position;
 		Engine.Frame();
 		Assert.NotEqual(from, shot.transform.position);
+		// a doll's shot (a Shanghai's 3) takes her doll down
+		var bullet = (GameObject)Object.Instantiate(GameSystemScript.dollBullet, doll.transform.position, Quaternion.identity);
+		bullet.GetComponent<DollBulletScript>().Damage = 3;
+		Assert.True(Play.Until(() => doll == null, 1));
+		Assert.True(Live("EnemyDestroyEffect(Clone)"));
 		// shots and kicks glance off her guard
 		BossWorld.Hit(boss, 10, A.BULLET, () => Live("GuardEffect(Clone)"), 1);
 		BossWorld.Hit(boss, 10, A.KICK, () => false, 0.5f);
@@ -123,6 +128,10 @@ public class BossTests : System.IDisposable {
 		Assert.True(Play.Until(() => Live("ItemHanrei") && !Live("Spirit(Clone)"), 1));
 		Assert.True(BossWorld.Story(() => Play.Shows("負けたわ"), 10));
 		Assert.DoesNotContain(log, l => l.Contains("Exception"));
+		// back on her floor she stays down: no collider for the dolls' hits
+		Engine.LoadScene("Floor5Hakugyokurou");
+		Engine.Frame();
+		Assert.False(GameObject.Find("BossYuyuko").collider.enabled);
 	}
 
 	[Fact]

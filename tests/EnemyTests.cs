@@ -123,6 +123,24 @@ public class EnemyTests {
 		NoErrors();
 	}
 
+	[Fact]
+	public void AMushroomPoisonsTheDollThatTouchesItAndGatheringCuresIt () {
+		var p = Area(1, () => EnemyWorld.Field("EnemyMushroomSmall", new Vector3(0, 0, 2.5f)));
+		var m = GameObject.Find("EnemyMushroomSmall").GetComponent<EnemyMushroomScript>();
+		var doll = EnemyWorld.Throw();
+		Engine.Frame();
+		Assert.Equal(18, m.Hp);														// the throw hurts it
+		Assert.Equal(GameSystemScript.DOLLACTIONSTATUS3.POISON, doll.ActionStatus3);	// and its spores poison the doll
+		Assert.Equal(GameSystemScript.DOLLACTIONSTATUS.FREE, doll.ActionStatus);
+		Assert.Equal(1, EnemyWorld.Count("DollPoison(Clone)"));
+		Assert.True(Play.Until(() => doll.Hp < 4, 1));
+		Input.Press("Fire2");														// gathered, it is cured
+		Assert.True(Play.Until(() => doll.ActionStatus3 == GameSystemScript.DOLLACTIONSTATUS3.NORMAL, 1));
+		Engine.Frame();
+		Assert.Equal(0, EnemyWorld.Count("DollPoison(Clone)"));
+		NoErrors();
+	}
+
 	static List<DollScript> Dolls () { return GameSystemScript.dollExistDollScriptArray.Cast<DollScript>().ToList(); }
 
 	[Theory]

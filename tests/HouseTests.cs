@@ -28,12 +28,15 @@ public class HouseTests {
 		H.Move(-1); H.Move(-1);
 		H.Press("Fire1");
 		Assert.Equal(2, S.dollExistArray.Count);
-		H.Walk(new Vector3(0, 0, -8));
-		Assert.True(Play.Until(() => Application.loadedLevelName == "Area", 2));
+		EnemyWorld.Reach(S.player, () => new Vector3(0, 0, -6), 0.3f);
+		Input.SetAxis("Vertical", -1);								// out through the door
+		Assert.True(Play.Until(() => Application.loadedLevelName == "Area", 3));
+		Input.SetAxis("Vertical", 0);
 		Engine.Run(1);
 		Assert.Equal(2, S.dollPlayerArray.Count);
-		H.Walk(new Vector3(-27, 0, 0));
-		Assert.True(Play.Until(() => Application.loadedLevelName == "Room", 1));
+		Input.SetAxis("Horizontal", -1);							// and in the Area along to the house door
+		Assert.True(Play.Until(() => Application.loadedLevelName == "Room", 6));
+		Input.SetAxis("Horizontal", 0);
 		Engine.Frame();
 		Assert.Equal(2, S.dollExistArray.Count);
 		Assert.Equal(3, D.dollStoreNum[0]);

@@ -69,6 +69,7 @@ public static class World {
 		Node("Item Camera").AddComponent<Camera>();
 		Node("Directional Light", null, Vector3.zero, "Directional Light").AddComponent<Light>();
 		Node(start).AddComponent<AudioSource>();
+		if (start != "RoomStart") Node("GameStart").AddComponent<GameStartScript>();	// the Area and floors give Alice control back
 		Player(Vector3.zero);
 		Node("GameMain").AddComponent<GameMainScript>().skyBox = new Material();
 		Node("Shinario").AddComponent<ShinarioRunScript>();
