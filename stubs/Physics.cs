@@ -20,30 +20,26 @@ namespace UnityEngine {
 
 		// half size in local space
 		internal virtual Vector3 Extents { get { return new Vector3(0.5f, 0.5f, 0.5f); } }
-		public Bounds bounds {
-			get {
-				Vector3 s = transform.lossyScale, e = Extents;
-				e = new Vector3(Mathf.Abs(e.x * s.x), Mathf.Abs(e.y * s.y), Mathf.Abs(e.z * s.z));
-				if (this is BoxCollider) {	// a turned box: the world box around it
-					Quaternion r = transform.rotation;
-					Vector3 x = r * new Vector3(e.x, 0, 0), y = r * new Vector3(0, e.y, 0), z = r * new Vector3(0, 0, e.z);
-					e = new Vector3(Mathf.Abs(x.x) + Mathf.Abs(y.x) + Mathf.Abs(z.x), Mathf.Abs(x.y) + Mathf.Abs(y.y) + Mathf.Abs(z.y), Mathf.Abs(x.z) + Mathf.Abs(y.z) + Mathf.Abs(z.z));
-				}
-				return new Bounds(transform.TransformPoint(center), e * 2);
-			}
-		}
-		// the box itself for contacts: a BoxCollider turns with its object, the others stand in their world box
+		// the box's half axes in the world: a BoxCollider turns with its object, the others stay upright
 		internal Vector3[] Axes () {
 			Quaternion r = this is BoxCollider ? transform.rotation : Quaternion.identity;
-			Vector3 s = transform.lossyScale, e = this is BoxCollider ? Extents : bounds.extents;
-			if (this is BoxCollider) e = new Vector3(Mathf.Abs(e.x * s.x), Mathf.Abs(e.y * s.y), Mathf.Abs(e.z * s.z));
+			Vector3 s = transform.lossyScale, e = Extents;
+			e = new Vector3(Mathf.Abs(e.x * s.x), Mathf.Abs(e.y * s.y), Mathf.Abs(e.z * s.z));
 			return new[] { r * new Vector3(e.x, 0, 0), r * new Vector3(0, e.y, 0), r * new Vector3(0, 0, e.z) };
+		}
+		// the world box around it
+		public Bounds bounds {
+			get {
+				Vector3[] a = Axes();
+				Vector3 e = new Vector3(Mathf.Abs(a[0].x) + Mathf.Abs(a[1].x) + Mathf.Abs(a[2].x), Mathf.Abs(a[0].y) + Mathf.Abs(a[1].y) + Mathf.Abs(a[2].y), Mathf.Abs(a[0].z) + Mathf.Abs(a[1].z) + Mathf.Abs(a[2].z));
+				return new Bounds(transform.TransformPoint(center), e * 2);
+			}
 		}
 		// separating axes: the faces of both boxes and the crosses of their edges
 		internal bool Touches (Collider o) {
 			if (!(this is BoxCollider || o is BoxCollider)) return bounds.Intersects(o.bounds);
 			Vector3[] a = Axes(), b = o.Axes();
-			Vector3 d = o.bounds.center - bounds.center;
+			Vector3 d = o.transform.TransformPoint(o.center) - transform.TransformPoint(center);
 			var tests = new List<Vector3>();
 			foreach (Vector3 u in a) { tests.Add(u); foreach (Vector3 v in b) tests.Add(Vector3.Cross(u, v)); }
 			tests.AddRange(b);
