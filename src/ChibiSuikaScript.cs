@@ -89,7 +89,7 @@ public class ChibiSuikaScript : MonoBehaviour {
 
 
 
-		if(navMeshAgent.remainingDistance < 0.1f){
+		if(navMeshAgent.remainingDistance < 0.1f && dis != 0){
 			Instantiate(destroyEffect,transform.position,transform.rotation);
             suikaScript.ChibiSuikaArray.Remove(this.gameObject);
 			Destroy(this.gameObject);

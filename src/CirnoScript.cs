@@ -329,6 +329,7 @@ public class CirnoScript : BossBasicScript {
     private IEnumerator Time2(float time)
     {
         yield return new WaitForSeconds(time);
+        if (actionStatus != CirnoScript.ACTIONSTATUS.SHOT_PREV2) yield break;
         actionStatus = CirnoScript.ACTIONSTATUS.SHOT;
 
         shotStartTime = Time.time;

@@ -212,7 +212,7 @@ public class DollScript : MonoBehaviour {
 
 	private void Update() {
 		if(disappearState==1){
-			disappearState=1;
+			disappearState=2;
 			controller.enabled=false;
 			DeleteEffect();
 			if(dollEffect2!=null){
@@ -222,7 +222,7 @@ public class DollScript : MonoBehaviour {
 			playerScript.IthasDollKind=GameSystemScript.DOLLKIND.NOTHING;
 			StartCoroutine(Time1(0.6f));
 		}
-		if(disappearState==1){
+		if(disappearState==2){
 			sit+=1*Time.deltaTime;
 			_animation.CrossFade(sittingAnimation.name);
 			trn.position=new Vector3(trn.position.x,trn.position.y-sit,trn.position.z);

@@ -230,5 +230,8 @@ public class EnemyBasicClass : MonoBehaviour {
 		if (sleepObject != null) {
 			Destroy(sleepObject2);
 		}
+		Destroy(background1);
+		Destroy(background2);
+		Destroy(foreground);
 	}
 }

@@ -109,7 +109,7 @@ public class EnemyCrowScript : EnemyBasicClass {
 			RaycastHit	hit;
 			Physics.Raycast(transform.position, transform.forward, out hit, 1.0f, layerMask);
 			if (hit.collider != null) {
-				qua = Quaternion.Euler(qua.eulerAngles.x + 180.0f, qua.eulerAngles.y, qua.z + 180.0f);
+				qua = Quaternion.Euler(qua.eulerAngles.x + 180.0f, qua.eulerAngles.y, qua.eulerAngles.z + 180.0f);
 			}
 			break;
 		case ACTIONSTATUS.START:

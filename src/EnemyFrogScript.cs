@@ -74,7 +74,7 @@ public class EnemyFrogScript : EnemyBasicClass {
 			RaycastHit hit;
 			if (Physics.Raycast(transform.position, transform.forward, out hit, 1, 1 << 13)) {
 				hp2 = hp;
-				qua = Quaternion.Euler(qua.eulerAngles.x + 180f, qua.eulerAngles.y, qua.z + 180f);
+				qua = Quaternion.Euler(qua.eulerAngles.x + 180f, qua.eulerAngles.y, qua.eulerAngles.z + 180f);
 			}
 			break;
 		case ACTIONSTATUS.START:

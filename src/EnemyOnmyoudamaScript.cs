@@ -25,7 +25,7 @@ public class EnemyOnmyoudamaScript : EnemyBasicClass {
 			GameSystemScript.seKorogaru = Resources.Load(readFileName1, typeof(AudioClip))as AudioClip;		
 		}
 		
-		korogaruTimeStart = Time.deltaTime;
+		korogaruTimeStart = Time.time;
 				
 	}
 	

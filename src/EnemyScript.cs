@@ -194,7 +194,7 @@ public class EnemyScript : EnemyBasicClass {
 					}
 			
 					hp2 = hp;
-					qua = Quaternion.Euler(qua.eulerAngles.x + 180.0f, qua.eulerAngles.y, qua.z + 180.0f);
+					qua = Quaternion.Euler(qua.eulerAngles.x + 180.0f, qua.eulerAngles.y, qua.eulerAngles.z + 180.0f);
 				}				
 				
 				break;

@@ -121,7 +121,7 @@ public class EnemySnakeScript : EnemyBasicClass {
 				
 				if(hit.collider != null){
 					hp2 = hp;
-					qua = Quaternion.Euler(qua.eulerAngles.x + 180.0f, qua.eulerAngles.y, qua.z + 180.0f);
+					qua = Quaternion.Euler(qua.eulerAngles.x + 180.0f, qua.eulerAngles.y, qua.eulerAngles.z + 180.0f);
 				}				
 				break;
 			case ACTIONSTATUS.START:

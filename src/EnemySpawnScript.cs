@@ -39,7 +39,7 @@ public class EnemySpawnScript : MonoBehaviour {
 			return;
 		}
 		
-		var distance = Vector3.Distance(transform.position, player.transform.position);
+		var playerDistance = Vector3.Distance(transform.position, player.transform.position);
 		
 		if(numberOfTimes == 0){
 			spawnFlg2 = true;
@@ -47,7 +47,7 @@ public class EnemySpawnScript : MonoBehaviour {
 			return;
 		}
 			
-		if(distance <= 2.0f && spawnFlg == false){
+		if(playerDistance <= distance && spawnFlg == false){
 			var effobj = Instantiate(spawnEffectPrefab, transform.position, Quaternion.identity) as GameObject;
 			
 			StartCoroutine(Time1(0.5f));		

@@ -95,7 +95,7 @@ public class EnemyTortoiseScript : EnemyBasicClass {
 			RaycastHit hit;
 			if (Physics.Raycast(transform.position, transform.forward, out hit, 1, lay2)) {
 				hp2 = hp;
-				qua = Quaternion.Euler(qua.eulerAngles.x + 180f, qua.eulerAngles.y, qua.z + 180f);
+				qua = Quaternion.Euler(qua.eulerAngles.x + 180f, qua.eulerAngles.y, qua.eulerAngles.z + 180f);
             }
 			
 			_animation.CrossFade(walkAnimation.name);

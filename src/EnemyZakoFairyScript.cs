@@ -193,7 +193,7 @@ public class EnemyZakoFairyScript : EnemyBasicClass {
 				}
 				
 				hp2 = hp;
-				qua = Quaternion.Euler(qua.eulerAngles.x + 180f, qua.eulerAngles.y, qua.z + 180f);
+				qua = Quaternion.Euler(qua.eulerAngles.x + 180f, qua.eulerAngles.y, qua.eulerAngles.z + 180f);
 			}
 			break;
 		case ACTIONSTATUS.START:

@@ -144,6 +144,8 @@ public class MarisaScript : BossBasicScript
 						Destroy(marisaTackleInstance);
 						marisaTackleInstance = null;
 					}
+					Physics.IgnoreCollision( gameObject.collider, player.collider, false );
+					Physics.IgnoreLayerCollision(9,12,false);
 					bossShadow.SetActive(false);
 					
 					// Tips the model onto its back; WakeUp reverses this with Rotate(-90,0,0).
@@ -260,7 +262,7 @@ public class MarisaScript : BossBasicScript
 						_animation.Play(tackle2Animation.name);
 					
 						// The boss passes through the player and through the two layers for the
-						// length of the tackle. Tackle2_3 turns both back on.
+						// length of the tackle. Tackle2_3, or the DOWN handling, turns both back on.
 						Physics.IgnoreCollision( gameObject.collider, player.collider, true );
 						Physics.IgnoreLayerCollision(9,12,true);
 			
@@ -444,8 +446,8 @@ public class MarisaScript : BossBasicScript
 		
 		if(actionStatus != ACTIONSTATUS.DOWN && actionStatus != ACTIONSTATUS.DOWN2)
 		{
-			// Cleanup and collision restore happen only in this branch. If the boss was downed,
-			// the DOWN handling in Update has already destroyed the tackle objects.
+			// Cleanup and collision restore happen here unless the boss was downed; then the DOWN
+			// handling in Update has already destroyed the tackle objects and restored collisions.
 			_animation.Stop();
 			
 			Destroy(marisaTackleEffectInstance);

@@ -301,7 +301,7 @@ public class SanaeScript : BossBasicScript
 	{
 		yield return new WaitForSeconds(time);
 
-		if (actionStatus != ACTIONSTATUS.DOWN)
+		if (actionStatus != ACTIONSTATUS.DOWN && actionStatus != ACTIONSTATUS.MOVE_POINT)
 		{
 			actionStatus = ACTIONSTATUS.ATTACK1;
 		}
@@ -311,7 +311,7 @@ public class SanaeScript : BossBasicScript
 	{
 		yield return new WaitForSeconds(time);
 
-		if (actionStatus != ACTIONSTATUS.DOWN)
+		if (actionStatus != ACTIONSTATUS.DOWN && actionStatus != ACTIONSTATUS.MOVE_POINT)
 		{
 			count++;
 			if (count < 2)
@@ -330,7 +330,7 @@ public class SanaeScript : BossBasicScript
 	{
 		yield return new WaitForSeconds(time);
 
-		if (actionStatus != ACTIONSTATUS.DOWN)
+		if (actionStatus != ACTIONSTATUS.DOWN && actionStatus != ACTIONSTATUS.MOVE_POINT)
 		{
 			actionStatus = ACTIONSTATUS.MERONATTACK3;
 		}
@@ -340,7 +340,7 @@ public class SanaeScript : BossBasicScript
 	{
 		yield return new WaitForSeconds(time);
 
-		if (actionStatus != ACTIONSTATUS.DOWN)
+		if (actionStatus != ACTIONSTATUS.DOWN && actionStatus != ACTIONSTATUS.MOVE_POINT)
 		{
 			actionStatus = ACTIONSTATUS.MOVE;
 		}

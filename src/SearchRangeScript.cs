@@ -19,7 +19,8 @@ public class SearchRangeScript : MonoBehaviour
 	  {
 		  	if( this.gameObject.transform.parent.name == "EnemyCrow" && other.gameObject.tag == "Doll")
 				this.searchFlg = true;
-		  	searchFlg = true;
+		  	else if( this.gameObject.transform.parent.name != "EnemyCrow")
+				searchFlg = true;
 	  }
   }
 	

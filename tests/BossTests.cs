@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using A = GameSystemScript.ATTACKTYPE;
@@ -153,5 +154,18 @@ public class BossTests : System.IDisposable {
 		Assert.True(BossWorld.Story(() => shadow.activeSelf, 10));
 		Assert.True(BossWorld.Story(() => Application.loadedLevelName == "Room", 60));
 		Assert.DoesNotContain(log, l => l.Contains("Exception"));
+	}
+
+	[Fact]
+	public void MarisaBeatenInATacklesWindUpCollidesWithThePartyAgain () {
+		var boss = Fight("Floor6Hakugyokurou", BossWorld.Marisa, 17);
+		Assert.True(BossWorld.Story(() => GameSystemScript.isControllable, 20));
+		Random.seed = 1;
+		Assert.True(Play.Until(() => Live("MarisaTackle(Clone)") && !Live("MarisaTackleEffect(Clone)"), 30));
+		boss.GetComponent<MarisaScript>().Hp = 10;		// her last 10 HP, taken before the dash
+		Assert.True(BossWorld.Hit(boss, 10, A.BULLET, () => GameDataScript.bossList.Contains(6), 0.4f));
+		Assert.True(BossWorld.Story(() => !boss.transform.Find("BossShadow").gameObject.activeSelf, 2));
+		foreach (var set in new[] { "ignoredLayers", "ignoredPairs" })	// the engine's ignored layers and colliders
+			Assert.Empty((HashSet<(int, int)>)typeof(Physics).GetField(set, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
 	}
 }
