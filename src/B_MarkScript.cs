@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class B_MarkScript : MonoBehaviour {
 	bool gather;
+	bool getFlg;
 
 
 	GameObject player;
@@ -34,8 +35,9 @@ public class B_MarkScript : MonoBehaviour {
 	}
 	
 	void OnTriggerStay(Collider other) {
-        if (other.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player" && !getFlg)
         {
+            getFlg = true;
 
 			if(GameDataScript.oedoNum < GameDataScript.oedoNumMax){
             Instantiate(GameSystemScript.itemGetEffect,transform.position,Quaternion.identity);

@@ -434,6 +434,7 @@ public class CreditScript : MonoBehaviour {
 		grEdPicArray[texIndex] = grEdPicDisp;
 	}
 	void OnGUI() {
+		float deltaTime = Event.current.type == EventType.Repaint ? Time.deltaTime : 0;	// フェードは描画の時だけ進める
 		GUI.skin = guiSkin;
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(Screen.width/1280.0f, Screen.height/720.0f, 1f));
 		GUI.color = Color.white;
@@ -446,12 +447,12 @@ public class CreditScript : MonoBehaviour {
 			GUI.color = new Color (1, 1, 1, tempTextureDisp.a);
 			GUI.DrawTexture( new Rect(tempTextureDisp.x, tempTextureDisp.y, (float)tempTextureDisp.tex.width, (float)tempTextureDisp.tex.height) , tempTextureDisp.tex);
 			if (tempTextureDisp.disp) {
-				tempTextureDisp.a += Time.deltaTime / 2.0f;
+				tempTextureDisp.a += deltaTime / 2.0f;
 				if (tempTextureDisp.a > 1.0f) {
 					tempTextureDisp.a = 1.0f;
 				}
 			} else {
-				tempTextureDisp.a -= Time.deltaTime / 2.0f;
+				tempTextureDisp.a -= deltaTime / 2.0f;
 				if (tempTextureDisp.a <= 0.0f) {
 					texDeleteIndex = i;
 				}				
@@ -464,12 +465,12 @@ public class CreditScript : MonoBehaviour {
 			GUI.color = new Color (1, 1, 1, tempTextDisp.a);
 			GUI.Label(new Rect(tempTextDisp.x, tempTextDisp.y, 1000, 500), tempTextDisp.text);
 			if (tempTextDisp.disp) {
-				tempTextDisp.a += Time.deltaTime / 2.0f;
+				tempTextDisp.a += deltaTime / 2.0f;
 				if (tempTextDisp.a > 1.0f) {
 					tempTextDisp.a = 1.0f;
 				}
 			} else {
-				tempTextDisp.a -= Time.deltaTime / 2.0f;
+				tempTextDisp.a -= deltaTime / 2.0f;
 				if (tempTextDisp.a <= 0.0f) {
 					textDeleteIndex = i;
 				}				
@@ -484,12 +485,12 @@ public class CreditScript : MonoBehaviour {
 			GUI.color = new Color (1, 1, 1, wordsDisp.a);
 			GUI.Label(new Rect(640 - wordsLen, 10, 1000, 500), wordsDisp.text);
 			if (wordsDisp.disp) {
-				wordsDisp.a += Time.deltaTime;
+				wordsDisp.a += deltaTime;
 				if (wordsDisp.a > 1.0f) {
 					wordsDisp.a = 1.0f;
 				}
 			} else {
-				wordsDisp.a -= Time.deltaTime;
+				wordsDisp.a -= deltaTime;
 				if (wordsDisp.a <= 0.0f) {
 					wordsDisp.text = string.Empty;
 				}

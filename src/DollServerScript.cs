@@ -283,7 +283,7 @@ public class DollServerScript : MonoBehaviour {
 							}
 						}
 
-						ds.DollVoice();
+						if (ds.dollKind == dollKindTmp) ds.DollVoice();
 					}
 
 					serverState		= SERVERSTATE.NONE;

@@ -133,16 +133,16 @@ public class FileManager : MonoBehaviour {
 						if( SystemScript.volumeBGM >= 1.0f ) {
 							SystemScript.volumeBGM = 1.0f;
 							audio.volume = SystemScript.volumeBGM;
-							return;
+						} else {
+							SystemScript.volumeBGM += 0.5f * Time.deltaTime;
+							audio.volume = SystemScript.volumeBGM;
 						}
-						SystemScript.volumeBGM += 0.5f * Time.deltaTime;
-						audio.volume = SystemScript.volumeBGM;
 					} else {
 						if( SystemScript.volumeSE >= 1.0f ) {
 							SystemScript.volumeSE = 1.0f;
-							return;
+						} else {
+							SystemScript.volumeSE += 0.5f * Time.deltaTime;
 						}
-						SystemScript.volumeSE += 0.5f * Time.deltaTime;
 					}
 				}
 				if(Input.GetAxisRaw("Horizontal") * SystemScript.horizontalInvert <= -1.0f){
@@ -150,16 +150,16 @@ public class FileManager : MonoBehaviour {
 						if( SystemScript.volumeBGM <= 0.0f ) {
 							SystemScript.volumeBGM = 0.0f;
 							audio.volume = SystemScript.volumeBGM;
-							return;
+						} else {
+							SystemScript.volumeBGM -= 0.5f * Time.deltaTime;
+							audio.volume = SystemScript.volumeBGM;
 						}
-						SystemScript.volumeBGM -= 0.5f * Time.deltaTime;
-						audio.volume = SystemScript.volumeBGM;
 					} else {
 						if( SystemScript.volumeSE <= 0.0f ) {
 							SystemScript.volumeSE = 0.0f;
-							return;
+						} else {
+							SystemScript.volumeSE -= 0.5f * Time.deltaTime;
 						}
-						SystemScript.volumeSE -= 0.5f * Time.deltaTime;
 					}
 				}
 			}
@@ -410,7 +410,7 @@ public class FileManager : MonoBehaviour {
 					AudioSource.PlayClipAtPoint(GameSystemScript.seCancel, transform.position, SystemScript.volumeSE);
 					GameSystemScript.oldButton2 = Input.GetButton("Fire2");
 					deleteState = 0;
-					index = indexBk;
+					index = 5;
 				}
 				
 				if(!GameSystemScript.oldButton1 && Input.GetButton("Fire1") && deleteState == 2 ) {
@@ -1062,7 +1062,7 @@ public class FileManager : MonoBehaviour {
                 Vector3 pos = target.transform.position;
                 camera.transform.LookAt(pos);
                 camera.transform.position = new Vector3(pos.x + Mathf.Cos(angle) * radius, pos.y + 15.0f, pos.z + Mathf.Sin(angle) * radius);
-                angle += 0.0005f * Time.deltaTime * 60;
+                if (Event.current.type == EventType.Repaint) angle += 0.0005f * Time.deltaTime * 60;
             }
 
             if (loadFlg)

@@ -2406,11 +2406,12 @@ public class GameSystemScript : MonoBehaviour {
 	//グローバル変数へ読み込みor書き出しに使う関数類
 	public static object LoadFromBinaryFile(string path)
 	{  
-		FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
-		BinaryFormatter formatter = new BinaryFormatter();          
-		object loadData = formatter.Deserialize(fs);
-		fs.Close();
-		return loadData;
+		using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read)) {
+			BinaryFormatter formatter = new BinaryFormatter();          
+			object loadData = formatter.Deserialize(fs);
+			fs.Close();
+			return loadData;
+		}
 	}
 	
 	public static void SaveToBinaryFile(object obj , string path)
@@ -2790,6 +2791,7 @@ public class GameSystemScript : MonoBehaviour {
 
 		audio.Stop();
 		audio.clip = bgmMain;
+		audio.loop = false;
 		if(record != RECORD.AINOUTA)
 		{
 			audio.loop = true;

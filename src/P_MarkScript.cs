@@ -58,7 +58,7 @@ public class P_MarkScript : MonoBehaviour {
 				DollScript dollScript = (DollScript)GameSystemScript.dollPlayerDollScriptArray[i];
 				if(dollScript.dollKind == GameSystemScript.DOLLKIND.SHANGHAI){
 					GameObject doll = (GameObject)GameSystemScript.dollPlayerArray[i];
-					if(dollScript.PowerUp == 0 || dollScript.PowerUp == 1){
+					if((dollScript.PowerUp == 0 || dollScript.PowerUp == 1) && dollScript.ActionStatus == GameSystemScript.DOLLACTIONSTATUS.FOLLOW){
 						ShanghaiPowerUp(doll);			//槍
 						Instantiate(GameSystemScript.itemGetEffect,this.transform.position,Quaternion.identity);
 						AudioSource.PlayClipAtPoint(GameSystemScript.seP_Mark, this.transform.position,SystemScript.volumeSE );	//効果音

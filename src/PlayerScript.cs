@@ -1649,7 +1649,7 @@ public class PlayerScript : MonoBehaviour
 			GUI.skin = this.guiSkin;
 			GameSystemScript.isControllable = false;
 			GUI.color = Color.black;
-			gameOverY += 70 * Time.deltaTime;
+			if (Event.current.type == EventType.Repaint) gameOverY += 70 * Time.deltaTime;
 			
 			if (gameOverY >= 300) {
 				gameOverY = 300;
@@ -1674,7 +1674,7 @@ public class PlayerScript : MonoBehaviour
 			GUI.skin = this.guiSkin;
 			GameSystemScript.isControllable = false;
 			GUI.color = Color.black;
-			gameOverY += 70 * Time.deltaTime;
+			if (Event.current.type == EventType.Repaint) gameOverY += 70 * Time.deltaTime;
 			if (gameOverY >= 300) {
 				gameOverY = 300;
 			}

@@ -5,6 +5,7 @@ public class Ten_MarkScript : MonoBehaviour
 {
     /* メンバ */
     private bool gather;
+    private bool getFlg;
     private GameObject player;
     private String name;
 
@@ -42,8 +43,9 @@ public class Ten_MarkScript : MonoBehaviour
     void OnTriggerStay(Collider other)
     {
         //プレイヤー
-        if (other.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player" && !getFlg)
         {
+            getFlg = true;
             GameDataScript.ten_MarkNum++;
 
             if (no != -1 && GameDataScript.placeKind == GameSystemScript.PLACEKIND.AREA)

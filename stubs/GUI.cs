@@ -8,6 +8,13 @@ namespace UnityEngine {
 
 	public enum ScaleMode { StretchToFill = 0, ScaleAndCrop = 1, ScaleToFit = 2 }
 
+	// the stand-in calls OnGUI once a frame, as the repaint pass
+	public enum EventType { Repaint }
+	public class Event {
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public static class GUI {
 		public struct Drawn {
 			public string text;
