@@ -77,7 +77,7 @@ public class StageNextScript : MonoBehaviour {
 			if(GameDataScript.shinarioEndList.Contains(24) && GameSystemScript.ChireidenEnable()){
 					if(boxCollider.enabled == false) boxCollider.enabled = true;
 					Symbole2.SetActive(true);
-					if(mark2 == null) {mark2 = (GameObject)Instantiate(mark, transform.position, transform.rotation) as GameObject; mark2.transform.parent = this.transform;}
+					if(mark2 == null) {mark2 = (GameObject)Instantiate(mark, transform.position, transform.rotation); mark2.transform.parent = this.transform;}
 			} else {
 				if(boxCollider.enabled == true) boxCollider.enabled = false;
 				Symbole2.SetActive(false);
@@ -88,7 +88,7 @@ public class StageNextScript : MonoBehaviour {
 			if(GameDataScript.shinarioEndList.Contains(24) && GameSystemScript.MoriyaEnable()){
 				if(boxCollider.enabled == false) boxCollider.enabled = true;
 				Symbole2.SetActive(true);
-				if(mark2 == null) {mark2 = (GameObject)Instantiate(mark, transform.position, transform.rotation) as GameObject; mark2.transform.parent = this.transform;}
+				if(mark2 == null) {mark2 = (GameObject)Instantiate(mark, transform.position, transform.rotation); mark2.transform.parent = this.transform;}
 			} else {
 				if(boxCollider.enabled == true) boxCollider.enabled = false;
 				Symbole2.SetActive(false);
@@ -99,7 +99,7 @@ public class StageNextScript : MonoBehaviour {
 			if(GameDataScript.shinarioEndList.Contains(39) && GameSystemScript.HakugyokurouEnable()){
 					if(boxCollider.enabled == false) boxCollider.enabled = true;
 					Symbole2.SetActive(true);
-					if(mark2 == null) {mark2 = (GameObject)Instantiate(mark, transform.position, transform.rotation) as GameObject; mark2.transform.parent = this.transform;}
+					if(mark2 == null) {mark2 = (GameObject)Instantiate(mark, transform.position, transform.rotation); mark2.transform.parent = this.transform;}
 			} else {
 				if(boxCollider.enabled == true) boxCollider.enabled = false;
 				Symbole2.SetActive(false);
