@@ -10,7 +10,7 @@ public class StageNextScript : MonoBehaviour {
 	public string nextStageSceneNm = string.Empty;
 	
 	
-	private string name = string.Empty;
+	private string stageName = string.Empty;
 	
 	private bool stayFlg;
 	private float moveX = 700;
@@ -66,7 +66,7 @@ public class StageNextScript : MonoBehaviour {
 	
 	void Start (){
 		player = GameSystemScript.player;
-		name = GameSystemScript.GetStageNm(stage);
+		stageName = GameSystemScript.GetStageNm(stage);
 	}
 	
 	// Update is called once per frame
@@ -316,14 +316,14 @@ public class StageNextScript : MonoBehaviour {
 		
 		switch (floorKind) {
 		case GameSystemScript.FLOORKIND.START:
-			message = name;
+			message = stageName;
 			
 			if(stayFlg){
 				GUI.DrawTexture(new Rect(0, 90, 1280, 60), GameSystemScript.grBlackScreen);
 				GUI.color = Color.black;
-				GUI.Label(new Rect(1280-startTime+1, 101, 400, 100), name);
+				GUI.Label(new Rect(1280-startTime+1, 101, 400, 100), stageName);
 				GUI.color = Color.white;
-				GUI.Label(new Rect(1280-startTime, 100, 400, 100), name);
+				GUI.Label(new Rect(1280-startTime, 100, 400, 100), stageName);
 			}
 			break;
 		case GameSystemScript.FLOORKIND.MIDDLE:
@@ -369,16 +369,16 @@ public class StageNextScript : MonoBehaviour {
 		}
 		
 		if(dispFlg && boxCollider.enabled && dis <= 20 && Camera.main != null){
-			Vector3 aVec = transform.position;
-			Vector3 vec = new Vector3(0, 0, 0) + aVec;
+			Vector3 gatePos = transform.position;
+			Vector3 targetPos = new Vector3(0, 0, 0) + gatePos;
 			
-			Vector3 dVec = Camera.main.WorldToScreenPoint(vec);
-			dVec = new Vector3(dVec.x/(Screen.width/1280.0f), 720 -dVec.y/(Screen.height/720.0f), dVec.z);
+			Vector3 screenPos = Camera.main.WorldToScreenPoint(targetPos);
+			screenPos = new Vector3(screenPos.x/(Screen.width/1280.0f), 720 -screenPos.y/(Screen.height/720.0f), screenPos.z);
 			int length = message.Length*32/2;
 			GUI.color = Color.black;
-			GUI.Label(new Rect(dVec.x-length+1, dVec.y-100+1, 400, 40), message);
+			GUI.Label(new Rect(screenPos.x-length+1, screenPos.y-100+1, 400, 40), message);
 			GUI.color = Color.white;
-			GUI.Label(new Rect(dVec.x-length, dVec.y-100, 400, 40), message);
+			GUI.Label(new Rect(screenPos.x-length, screenPos.y-100, 400, 40), message);
 		}
 	}
 	
