@@ -258,7 +258,7 @@ public class SearchEndScript : ArchiveBasicScript {
 	void OnGUI(){
 		
 		GUI.skin = guiSkin;
-		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, new Vector3 ((float)Screen.width / (float)1280, (float)Screen.height / (float)720, 1));
+		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, new Vector3 (Screen.width / 1280.0f, Screen.height / 720.0f, 1));
 		
 		switch (nextIndex) {
 		case 0:
