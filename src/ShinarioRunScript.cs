@@ -67,8 +67,7 @@ public class ShinarioRunScript : MonoBehaviour {
 		characterController = player.GetComponent<CharacterController>();
 
 		if(GameSystemScript.grCursor == null) {
-			string s = "Graphics/hukidashi_icon";
-			GameSystemScript.grCursor = Resources.Load(s, typeof(Texture2D)) as Texture2D;
+			GameSystemScript.grCursor = Resources.Load("Graphics/hukidashi_icon", typeof(Texture2D)) as Texture2D;
 		}
 	}
 
@@ -184,8 +183,7 @@ public class ShinarioRunScript : MonoBehaviour {
 
 					GameSystemScript.ShinarioCamera.gameObject.SetActive(true);
 
-					string s = shinario.text1;
-					GameObject boss = GameObject.Find(s);
+					GameObject boss = GameObject.Find(shinario.text1);
 					float x = float.Parse(shinario.text2);
 					float y = float.Parse(shinario.text3);
 					float z = float.Parse(shinario.text4);
