@@ -144,8 +144,8 @@ public class ShinarioRunScript : MonoBehaviour {
 						ind = 1;
 					}
 
-					string s = "Graphics/Character/" + shinario.text1;
-					characterData[ind].characterTex = Resources.Load(s, typeof(Texture2D)) as Texture2D;
+					string texPath = "Graphics/Character/" + shinario.text1;
+					characterData[ind].characterTex = Resources.Load(texPath, typeof(Texture2D)) as Texture2D;
 
 					characterData[ind].x = float.Parse(shinario.text2);
 					characterData[ind].y = float.Parse(shinario.text3);
@@ -319,27 +319,27 @@ public class ShinarioRunScript : MonoBehaviour {
 							fadeControlScript.AudioFadeout(fadeoutAudio, 1.0f);
 
 							foreach(GameObject enkyori in GameSystemScript.dollExistArray) {
-								int d = GameSystemScript.dollExistArray.IndexOf(enkyori);
-								if(d!=-1) {
-									DollScript dollScript = (DollScript)GameSystemScript.dollExistDollScriptArray[d];
+								int existIndex = GameSystemScript.dollExistArray.IndexOf(enkyori);
+								if(existIndex!=-1) {
+									DollScript dollScript = (DollScript)GameSystemScript.dollExistDollScriptArray[existIndex];
 									if(dollScript.dollKind!=GameSystemScript.DOLLKIND.GOLYAT
 										&& dollScript.dollKind!=GameSystemScript.DOLLKIND.OEDO
 										)
 									{
 										if(!GameSystemScript.dollPlayerArray.Contains(enkyori)) {
-											GameSystemScript.dollPlayerArray.Add(GameSystemScript.dollExistArray[d]);
-											GameSystemScript.dollPlayerDollScriptArray.Add(GameSystemScript.dollExistDollScriptArray[d]);
-											GameSystemScript.dollPlayerIDArray.Add(GameSystemScript.dollExistIDArray[d]);
+											GameSystemScript.dollPlayerArray.Add(GameSystemScript.dollExistArray[existIndex]);
+											GameSystemScript.dollPlayerDollScriptArray.Add(GameSystemScript.dollExistDollScriptArray[existIndex]);
+											GameSystemScript.dollPlayerIDArray.Add(GameSystemScript.dollExistIDArray[existIndex]);
 										}
 
 										if(dollScript.ActionStatus == GameSystemScript.DOLLACTIONSTATUS.CONVEYANCE) {
 											GameObject itemGameObject = dollScript.TargetItem;
 											ItemScript itemScript  = itemGameObject.GetComponent<ItemScript>();
 
-											int df = itemScript.UnitArray.IndexOf(enkyori);
-											if(df>=0) {
-												itemScript.UnitArray.RemoveAt(df);
-												itemScript.UnitScriptArray.RemoveAt(df);
+											int unitIndex = itemScript.UnitArray.IndexOf(enkyori);
+											if(unitIndex>=0) {
+												itemScript.UnitArray.RemoveAt(unitIndex);
+												itemScript.UnitScriptArray.RemoveAt(unitIndex);
 
 											}
 										}
