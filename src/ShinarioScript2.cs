@@ -44,7 +44,7 @@ public class ShinarioScript2 : MonoBehaviour {
 		GameSystemScript.shinarioArray.Add(GameSystemScript.shinario);
 	}
 
-	public static void SubCameraOnBoss(string name, Vector3 vec, float c){
+	public static void SubCameraOnBoss(string name, Vector3 vec, float lookAtY){
 		GameSystemScript.shinario.shinarioKind = GameSystemScript.SHINARIO_KIND.SUBCAMERAON_BOSS;
 		float x, y, z;
 		x = vec.x;
@@ -54,7 +54,7 @@ public class ShinarioScript2 : MonoBehaviour {
 		GameSystemScript.shinario.text2 = x.ToString();
 		GameSystemScript.shinario.text3 = y.ToString();
 		GameSystemScript.shinario.text4 = z.ToString();
-		GameSystemScript.shinario.text5 = c.ToString();
+		GameSystemScript.shinario.text5 = lookAtY.ToString();
 		GameSystemScript.shinarioArray.Add(GameSystemScript.shinario);
 	}
 
@@ -113,12 +113,12 @@ public class ShinarioScript2 : MonoBehaviour {
 		GameSystemScript.shinarioArray.Add(GameSystemScript.shinario);
 	}
 	
-	public static void MarisaCreate(float x , float y, float z, float qy){
+	public static void MarisaCreate(float x , float y, float z, float rotateY){
 		GameSystemScript.shinario.shinarioKind = GameSystemScript.SHINARIO_KIND.MARISACREATE;
 		GameSystemScript.shinario.text1 = x.ToString();
 		GameSystemScript.shinario.text2 = y.ToString();
 		GameSystemScript.shinario.text3 = z.ToString();
-		GameSystemScript.shinario.text4 = qy.ToString();
+		GameSystemScript.shinario.text4 = rotateY.ToString();
 		GameSystemScript.shinarioArray.Add(GameSystemScript.shinario);
 	}
 	
