@@ -20,8 +20,7 @@ public class ActionScript : MonoBehaviour
 	static void ActionSet (int no)
 	{
 
-		string noS = no.ToString ();
-		GameSystemScript.actionAllList [noS] = GameSystemScript.actionList.Clone ();
+		GameSystemScript.actionAllList [no.ToString ()] = GameSystemScript.actionList.Clone ();
 
 		//Actionリストをからに
 		GameSystemScript.actionList.Clear ();
