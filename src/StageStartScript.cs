@@ -94,8 +94,8 @@ public class StageStartScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		getItemCount = 0;
-		foreach(GameSystemScript.ITEMKIND temp in itemKind){
-			if(GameDataScript.itemGetList.Contains(temp)) getItemCount++;
+		foreach(GameSystemScript.ITEMKIND kind in itemKind){
+			if(GameDataScript.itemGetList.Contains(kind)) getItemCount++;
 		}
 	}
 
