@@ -14,10 +14,10 @@ public class RoomStartScript : MonoBehaviour
         GameSystemScript.BGM(GameSystemScript.RECORD.ROMANTICCHILDREN, audio);
 
         // タイトルからドール所持数ゼロで来たら追加する
-        int num = GameDataScript.dollStoreNum[0] + GameDataScript.dollStoreNum[1] + GameDataScript.dollStoreNum[2] +
+        int dollNum = GameDataScript.dollStoreNum[0] + GameDataScript.dollStoreNum[1] + GameDataScript.dollStoreNum[2] +
                   GameDataScript.dollStoreNum[3] + GameDataScript.dollStoreNum[4] +
                   GameSystemScript.dollExistArray.Count;
-        if (num <= 0)
+        if (dollNum <= 0)
         {
             GameDataScript.dollStoreNum[0] = 5;
         }
