@@ -56,9 +56,9 @@ public class MessageAreaScript : MonoBehaviour
 	//------
 	void SetMessageStore()
 	{
-		string s = no.ToString();
+		string key = no.ToString();
 		// The number is converted to a string because the stored lists are keyed by string.
-		GameSystemScript.actionRunList = (ArrayList)GameSystemScript.actionAllList[s];
+		GameSystemScript.actionRunList = (ArrayList)GameSystemScript.actionAllList[key];
 
 		if(endFlg)
 		{
