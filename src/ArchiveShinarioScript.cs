@@ -1053,8 +1053,7 @@ public class ArchiveShinarioScript : MonoBehaviour
 		// 発見個数を計算する
 		int groupRenNo = 1;
 		if (GameDataScript.archiveGroupMaxNo.Contains(groupNo)) {
-			int num = (int)GameDataScript.archiveGroupMaxNo[groupNo];
-			groupRenNo = num + 1;
+			groupRenNo = (int)GameDataScript.archiveGroupMaxNo[groupNo] + 1;
 		}
 		// 計算結果を記録
 		GameDataScript.archiveGroupMaxNo[groupNo] = groupRenNo;
