@@ -445,7 +445,7 @@ public class CreditScript : MonoBehaviour {
 		for (int i = 0; grEdPicArray.Count > i; i++){
 			TextureDisp tempTextureDisp = (TextureDisp)grEdPicArray[i];
 			GUI.color = new Color (1, 1, 1, tempTextureDisp.a);
-			GUI.DrawTexture( new Rect(tempTextureDisp.x, tempTextureDisp.y, (float)tempTextureDisp.tex.width, (float)tempTextureDisp.tex.height) , tempTextureDisp.tex);
+			GUI.DrawTexture( new Rect(tempTextureDisp.x, tempTextureDisp.y, tempTextureDisp.tex.width, tempTextureDisp.tex.height) , tempTextureDisp.tex);
 			if (tempTextureDisp.disp) {
 				tempTextureDisp.a += deltaTime / 2.0f;
 				if (tempTextureDisp.a > 1.0f) {

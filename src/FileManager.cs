@@ -801,9 +801,9 @@ public class FileManager : MonoBehaviour {
 
 		case MODE.NORMAL:
 				
-			GUI.DrawTexture(new Rect(0,0,(float)waku.width,(float)waku.height),waku);
+			GUI.DrawTexture(new Rect(0,0,waku.width,waku.height),waku);
 			GUI.color = new Color(1.0f, 1.0f, 1.0f, alpha);
-			GUI.DrawTexture(new Rect(390,0,(float)(title.width/2),(float)(title.height/2)),title);
+			GUI.DrawTexture(new Rect(390,0,title.width/2,title.height/2),title);
 			GUI.color = new Color(0.0f, 0.0f, 0.0f, alpha);
 			GUI.Label(new Rect(751, 651, 700, 100), "原作：上海アリス幻樂団");
 			GUI.color = new Color(1.0f, 1.0f, 1.0f, alpha);
