@@ -1192,9 +1192,9 @@ public class DollScript : MonoBehaviour {
 	private IEnumerator Time4(float time){
 		AudioSource.PlayClipAtPoint(GameSystemScript.seGolyatSe,transform.position,SystemScript.volumeSE);
 		yield return new WaitForSeconds(time);
-		int test = GameSystemScript.dollExistArray.IndexOf (gameObject);
-		if(test>=0){
-			GameSystemScript.DollExistRemoveAt(test);
+		int existIndex = GameSystemScript.dollExistArray.IndexOf (gameObject);
+		if(existIndex>=0){
+			GameSystemScript.DollExistRemoveAt(existIndex);
 			DeleteEffect();
 			Destroy(gameObject);
 		}
@@ -1218,9 +1218,9 @@ public class DollScript : MonoBehaviour {
 	}
 	public void DollVoice(){
 		if(SystemScript.voiceFlg==true){
-			AudioClip audioClipTyping2=GameSystemScript.DollVoice(dollKind);
-			if(audioClipTyping2!=null){
-				AudioSource.PlayClipAtPoint(audioClipTyping2,transform.position,SystemScript.volumeSE);
+			AudioClip voiceClip=GameSystemScript.DollVoice(dollKind);
+			if(voiceClip!=null){
+				AudioSource.PlayClipAtPoint(voiceClip,transform.position,SystemScript.volumeSE);
 			}
 		}
 	}
