@@ -17,8 +17,8 @@ public class DollThrowPointScript : MonoBehaviour {
 	
 	private void OnTriggerStay(Collider other) {
 		if (other.gameObject.tag == "Doll2" && playerScript.AliceAttackState == GameSystemScript.ALICEATTACKSTATE.ATTACKON) {
-			GameObject obj = other.gameObject.transform.parent.gameObject;
-			int index = GameSystemScript.dollExistArray.IndexOf(obj);
+			GameObject doll = other.gameObject.transform.parent.gameObject;
+			int index = GameSystemScript.dollExistArray.IndexOf(doll);
 			if (index >= 0) {
 				DollScript ds = (DollScript)GameSystemScript.dollExistDollScriptArray[index];
 				if (ds.ActionStatus != GameSystemScript.DOLLACTIONSTATUS.D110 && ds.ActionStatus != GameSystemScript.DOLLACTIONSTATUS.ATTACK && ds.ActionStatus != GameSystemScript.DOLLACTIONSTATUS.CONVEYANCE) {
@@ -45,7 +45,7 @@ public class DollThrowPointScript : MonoBehaviour {
 						}
 
 						if (runFlg) {
-							int index2 = GameSystemScript.dollPlayerArray.IndexOf(obj);
+							int index2 = GameSystemScript.dollPlayerArray.IndexOf(doll);
 							if (index2 >= 0) {
 								GameSystemScript.DollPlayerRemoveAt(index2);
 							}

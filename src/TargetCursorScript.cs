@@ -37,8 +37,8 @@ public class TargetCursorScript : MonoBehaviour
             //存在フラグ
             if (existFlg == false)
             {
-                Vector3 vec3 = new Vector3(this.transform.position.x, this.transform.position.y - 0.8f, this.transform.position.z);
-                effect2 = Instantiate(effect, vec3, this.transform.rotation) as GameObject;
+                Vector3 effectPosition = new Vector3(this.transform.position.x, this.transform.position.y - 0.8f, this.transform.position.z);
+                effect2 = Instantiate(effect, effectPosition, this.transform.rotation) as GameObject;
 
                 startTime = Time.time;
                 startPosition = this.transform.position;
