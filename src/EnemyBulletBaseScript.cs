@@ -6,8 +6,8 @@ public class EnemyBulletBaseScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject obj = Instantiate(bullet, transform.position, transform.rotation) as GameObject;
-		EnemyBulletScript baseScript = GetComponent<EnemyBulletScript>(), bulletScript = obj.GetComponent<EnemyBulletScript>();
+		GameObject bulletObject = Instantiate(bullet, transform.position, transform.rotation) as GameObject;
+		EnemyBulletScript baseScript = GetComponent<EnemyBulletScript>(), bulletScript = bulletObject.GetComponent<EnemyBulletScript>();
 		bulletScript.BulletDistance = baseScript.BulletDistance;
 		bulletScript.BulletSpeed = baseScript.BulletSpeed;
 		bulletScript.StartFlg = true;

@@ -258,60 +258,60 @@ public class EnemyScript : EnemyBasicClass {
 		            	if(rclFrontHit.collider.tag=="Player" || rclFrontHit.collider.tag=="Doll"){			
 							AudioSource.PlayClipAtPoint(GameSystemScript.seShot, transform.position, SystemScript.volumeSE);
 							navMeshAgent.enabled = false;
-							GameObject obj;
-							EnemyBulletScript script;
+							GameObject bulletObject;
+							EnemyBulletScript bulletScript;
 							var shotPos = transform.TransformPoint(new Vector3(0, -shotHeight, -shotFoward));
 							
 							switch(enemyKind){
 								case GameSystemScript.ENEMYKIND.BAKEBAKE:
-									obj = Instantiate(enemyBulletPrefab, transform.position, transform.rotation) as GameObject;
-									script = obj.GetComponent<EnemyBulletScript>();	
-									script.BulletDistance = bulletDistance;
-									script.BulletSpeed = bulletSpeed;
-									script.ComNo = 1;
-									script.StartFlg = true;
+									bulletObject = Instantiate(enemyBulletPrefab, transform.position, transform.rotation) as GameObject;
+									bulletScript = bulletObject.GetComponent<EnemyBulletScript>();	
+									bulletScript.BulletDistance = bulletDistance;
+									bulletScript.BulletSpeed = bulletSpeed;
+									bulletScript.ComNo = 1;
+									bulletScript.StartFlg = true;
 									
-									obj = Instantiate(enemyBulletPrefab, transform.position, transform.rotation * Quaternion.Euler(0, 20, 0)) as GameObject;
-									script = obj.GetComponent<EnemyBulletScript>();
-									script.BulletDistance = bulletDistance;
-									script.BulletSpeed = bulletSpeed;
-									script.ComNo = 1;	
-									script.StartFlg = true;							
+									bulletObject = Instantiate(enemyBulletPrefab, transform.position, transform.rotation * Quaternion.Euler(0, 20, 0)) as GameObject;
+									bulletScript = bulletObject.GetComponent<EnemyBulletScript>();
+									bulletScript.BulletDistance = bulletDistance;
+									bulletScript.BulletSpeed = bulletSpeed;
+									bulletScript.ComNo = 1;	
+									bulletScript.StartFlg = true;							
 									
-									obj = Instantiate(enemyBulletPrefab, transform.position, transform.rotation * Quaternion.Euler(0, -20, 0)) as GameObject;
-									script = obj.GetComponent<EnemyBulletScript>();	
-									script.BulletDistance = bulletDistance;
-									script.BulletSpeed = bulletSpeed;
-									script.ComNo = 1;								
-									script.StartFlg = true;
+									bulletObject = Instantiate(enemyBulletPrefab, transform.position, transform.rotation * Quaternion.Euler(0, -20, 0)) as GameObject;
+									bulletScript = bulletObject.GetComponent<EnemyBulletScript>();	
+									bulletScript.BulletDistance = bulletDistance;
+									bulletScript.BulletSpeed = bulletSpeed;
+									bulletScript.ComNo = 1;								
+									bulletScript.StartFlg = true;
 									break;
 								case GameSystemScript.ENEMYKIND.KEDAMA_SMALL:									
-									obj = Instantiate(enemyBulletPrefab, shotPos, transform.rotation) as GameObject;
-									script = obj.GetComponent<EnemyBulletScript>();
-									script.BulletDistance = bulletDistance;
-									script.BulletSpeed = bulletSpeed;
-									script.ComNo = 1;				
-									script.StartFlg = true;
+									bulletObject = Instantiate(enemyBulletPrefab, shotPos, transform.rotation) as GameObject;
+									bulletScript = bulletObject.GetComponent<EnemyBulletScript>();
+									bulletScript.BulletDistance = bulletDistance;
+									bulletScript.BulletSpeed = bulletSpeed;
+									bulletScript.ComNo = 1;				
+									bulletScript.StartFlg = true;
 									break;
 								case GameSystemScript.ENEMYKIND.KEDAMA_MIDDLE:									
-									obj = Instantiate(enemyBulletPrefab, shotPos, transform.rotation) as GameObject;
-									script = obj.GetComponent<EnemyBulletScript>();
-									script.BulletDistance = bulletDistance;
-									script.BulletSpeed = bulletSpeed;
-									script.ComNo = 1;
-									script.Damage = 1;
-									script.DestroyCount = 3;
-									script.StartFlg = true;
+									bulletObject = Instantiate(enemyBulletPrefab, shotPos, transform.rotation) as GameObject;
+									bulletScript = bulletObject.GetComponent<EnemyBulletScript>();
+									bulletScript.BulletDistance = bulletDistance;
+									bulletScript.BulletSpeed = bulletSpeed;
+									bulletScript.ComNo = 1;
+									bulletScript.Damage = 1;
+									bulletScript.DestroyCount = 3;
+									bulletScript.StartFlg = true;
 									break;
 								case GameSystemScript.ENEMYKIND.KEDAMA_LARGE:
-									obj = Instantiate(enemyBulletPrefab, shotPos, transform.rotation) as GameObject;
-									script = obj.GetComponent<EnemyBulletScript>();
-									script.BulletDistance = bulletDistance;
-									script.BulletSpeed = bulletSpeed;
-									script.ComNo = 1;
-									script.Damage = 1;
-									script.DestroyCount = 4;								
-									script.StartFlg = true;
+									bulletObject = Instantiate(enemyBulletPrefab, shotPos, transform.rotation) as GameObject;
+									bulletScript = bulletObject.GetComponent<EnemyBulletScript>();
+									bulletScript.BulletDistance = bulletDistance;
+									bulletScript.BulletSpeed = bulletSpeed;
+									bulletScript.ComNo = 1;
+									bulletScript.Damage = 1;
+									bulletScript.DestroyCount = 4;								
+									bulletScript.StartFlg = true;
 									break;
 							}				
 							bulletTotalTime = 0;						

@@ -262,11 +262,11 @@ public class EnemyZakoFairyScript : EnemyBasicClass {
 				case "EnemyZakoFairyNormal":
 					AudioSource.PlayClipAtPoint(GameSystemScript.seShot, transform.position, SystemScript.volumeSE);
 					enemyBullet2 = (GameObject)Instantiate(enemyBulletPrefab, new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z), transform.rotation);
-					EnemyBulletScript b = enemyBullet2.GetComponent<EnemyBulletScript>();
-					b.BulletDistance = bulletDistance;
-					b.BulletSpeed = bulletSpeed;
-					b.ComNo = 1;
-					b.StartFlg = true;
+					EnemyBulletScript bulletScript = enemyBullet2.GetComponent<EnemyBulletScript>();
+					bulletScript.BulletDistance = bulletDistance;
+					bulletScript.BulletSpeed = bulletSpeed;
+					bulletScript.ComNo = 1;
+					bulletScript.StartFlg = true;
 
 					_animation.CrossFade(shotAnimation.name);
 					break;
