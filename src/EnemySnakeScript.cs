@@ -177,8 +177,8 @@ public class EnemySnakeScript : EnemyBasicClass {
 				if(targetPlayerDistance < 1f && targetPlayerDistance != 0){		
 					RaycastHit rclFrontHit;												
 					var layerMask2 = (1 << 8) | (1 << 9) | (1 << 13);
-					var vec10 = target.transform.position - transform.position;
-					Physics.Raycast(transform.position, vec10, out rclFrontHit, 100.0f, layerMask2);		            					
+					var targetDirection = target.transform.position - transform.position;
+					Physics.Raycast(transform.position, targetDirection, out rclFrontHit, 100.0f, layerMask2);		            					
 					if(rclFrontHit.collider != null){
 		            	if(rclFrontHit.collider.tag=="Player" || rclFrontHit.collider.tag=="Doll"){
 							actionStatus = ACTIONSTATUS.ATTACK1;
@@ -192,10 +192,10 @@ public class EnemySnakeScript : EnemyBasicClass {
 				navMeshAgent.Stop();		
 				transform.LookAt (new Vector3(target.transform.position.x, transform.position.y, target.transform.position.z));					
 				
-				var obj = Instantiate(attack, attackPosition.transform.position, transform.rotation) as GameObject;									
-				obj.transform.parent = attackPosition.transform;
-				obj.transform.localPosition = new Vector3(0f, 0f, -0.09323914f);
-				obj.transform.localRotation = Quaternion.Euler(0, 0, 0);
+				var attackObject = Instantiate(attack, attackPosition.transform.position, transform.rotation) as GameObject;									
+				attackObject.transform.parent = attackPosition.transform;
+				attackObject.transform.localPosition = new Vector3(0f, 0f, -0.09323914f);
+				attackObject.transform.localRotation = Quaternion.Euler(0, 0, 0);
 				StartCoroutine(Time1(0.8f));	
 				
 				actionStatus = ACTIONSTATUS.ATTACK2;				
