@@ -1433,7 +1433,7 @@ public class GameSystemScript : MonoBehaviour {
 				}				
 				return;
 			case "BossCirno" :
-				if(!GameDataScript.bossList.Contains((int)1))
+				if(!GameDataScript.bossList.Contains(1))
 				{
 					CirnoScript cirnoScript = enemy.GetComponent<CirnoScript>();
 					bossFlg = true;
@@ -1463,7 +1463,7 @@ public class GameSystemScript : MonoBehaviour {
 									Destroy(attackList[j]);
 								}
 							}
-							GameDataScript.bossList.Add((int)1);
+							GameDataScript.bossList.Add(1);
 							ShinarioScript.ShinarioAdd(4);
 						}
 					}
@@ -1477,15 +1477,15 @@ public class GameSystemScript : MonoBehaviour {
 					suikaScript.DamegeTimeCount = 0;
 					suikaScript.Hp -= damage;
 					suikaScript.HpDspTimeStart = Time.time;
-					if(suikaScript.Hp<=0 && !GameDataScript.bossList.Contains((int)2) && !suikaScript.DeadFlg)
+					if(suikaScript.Hp<=0 && !GameDataScript.bossList.Contains(2) && !suikaScript.DeadFlg)
 					{
 						suikaScript.DeadFlg = true;
 						suikaScript.Hp = 0;
 						AudioSource.PlayClipAtPoint(seBossGekiha, attackPosition,SystemScript.volumeSE);
-						GameDataScript.bossList.Add((int)2);
+						GameDataScript.bossList.Add(2);
 						for(int i = 0;i < suikaScript.ChibiSuikaArray.Count;i ++)
 						{
-							GameObject chibiSuiKa =(GameObject) suikaScript.ChibiSuikaArray[i] as GameObject;
+							GameObject chibiSuiKa =(GameObject) suikaScript.ChibiSuikaArray[i];
 							Destroy(chibiSuiKa);
 						}
 						suikaScript.ChibiSuikaArray.Clear();
@@ -1509,14 +1509,14 @@ public class GameSystemScript : MonoBehaviour {
 						}
 					}
 					satoriScript.HpDspTimeStart = Time.time;
-					if(satoriScript.Hp<=0 && !GameDataScript.bossList.Contains((int)3) && !satoriScript.DeadFlg)
+					if(satoriScript.Hp<=0 && !GameDataScript.bossList.Contains(3) && !satoriScript.DeadFlg)
 					{
 						satoriScript.DeadFlg = true;
 						satoriScript.Hp = 0;
 						AudioSource.PlayClipAtPoint(seBossGekiha, attackPosition,SystemScript.volumeSE);
 						
 						satoriScript.DestroyFlg = true;
-						GameDataScript.bossList.Add((int)3);
+						GameDataScript.bossList.Add(3);
 						GameObject[] enemyList = GameObject.FindGameObjectsWithTag("Enemy");
 						for(int i = 0;i < enemyList.Length;i ++)
 						{
@@ -1550,13 +1550,13 @@ public class GameSystemScript : MonoBehaviour {
 					sanaeScript.Hp -= damage;
 					sanaeScript.DamageCount += damage;
 					sanaeScript.HpDspTimeStart = Time.time;
-					if(sanaeScript.Hp<=0 && !GameDataScript.bossList.Contains((int)4) && !sanaeScript.DeadFlg)
+					if(sanaeScript.Hp<=0 && !GameDataScript.bossList.Contains(4) && !sanaeScript.DeadFlg)
 					{
 						sanaeScript.DeadFlg = true;
 						sanaeScript.Hp = 0;
 						AudioSource.PlayClipAtPoint(seBossGekiha, attackPosition,SystemScript.volumeSE);
 						sanaeScript.Down();
-						GameDataScript.bossList.Add((int)4);
+						GameDataScript.bossList.Add(4);
 						ShinarioScript.ShinarioAdd(29);
 					}
 				}	
@@ -1572,12 +1572,12 @@ public class GameSystemScript : MonoBehaviour {
 						yuyukoScript.Hp -= damage;
 					}
 					yuyukoScript.HpDspTimeStart = Time.time;
-					if(yuyukoScript.Hp<=0 && !GameDataScript.bossList.Contains((int)5))
+					if(yuyukoScript.Hp<=0 && !GameDataScript.bossList.Contains(5))
 					{
 						yuyukoScript.Hp = 0;
 						AudioSource.PlayClipAtPoint(seBossGekiha, attackPosition,SystemScript.volumeSE);
 						yuyukoScript.Down();
-						GameDataScript.bossList.Add((int)5);
+						GameDataScript.bossList.Add(5);
 						ShinarioScript.ShinarioAdd(32);
 					}
 				}	
@@ -1590,13 +1590,13 @@ public class GameSystemScript : MonoBehaviour {
 					marisaScript.DamegeTimeCount = 0;
 					marisaScript.Hp -= damage;
 					marisaScript.HpDspTimeStart = Time.time;
-					if(marisaScript.Hp<=0 && !GameDataScript.bossList.Contains((int)6) && !marisaScript.DeadFlg)
+					if(marisaScript.Hp<=0 && !GameDataScript.bossList.Contains(6) && !marisaScript.DeadFlg)
 					{
 						marisaScript.DeadFlg = true;
 						marisaScript.Hp = 0;
 						AudioSource.PlayClipAtPoint(seBossGekiha, attackPosition,SystemScript.volumeSE);
 						marisaScript.Down();
-						GameDataScript.bossList.Add((int)6);
+						GameDataScript.bossList.Add(6);
 						ShinarioScript.ShinarioAdd(36);
 					}
 				}	
@@ -2561,7 +2561,7 @@ public class GameSystemScript : MonoBehaviour {
 		itemObject2.transform.localPosition = new Vector3(0,0,0);
 		NavMeshAgent navMeshAgent = itemObject.GetComponent<NavMeshAgent>();
 		navMeshAgent.enabled = false;
-		GameObject maxmarc = Instantiate(itemObject, new Vector3(1000,1000,1000), Quaternion.Euler(new Vector3((float)direct,0,0))) as GameObject;
+		GameObject maxmarc = Instantiate(itemObject, new Vector3(1000,1000,1000), Quaternion.Euler(new Vector3(direct,0,0))) as GameObject;
 		GameObject target = maxmarc.transform.Find("RotatePoint").gameObject;
 		itemCamera.gameObject.transform.position = target.transform.position + new Vector3(0,0,itemScale);
 		itemCamera.gameObject.transform.LookAt(target.transform.position);
