@@ -90,9 +90,9 @@ public class BossBasicScript : MonoBehaviour {
 			
 			
 			
-			Vector3 yy = transform.position;
-			Vector3 xx = new Vector3(0, 0, 0) + yy;
-			Vector3 dspPosition = Camera.main.WorldToScreenPoint(xx);
+			Vector3 bossPosition = transform.position;
+			Vector3 worldPosition = new Vector3(0, 0, 0) + bossPosition;
+			Vector3 dspPosition = Camera.main.WorldToScreenPoint(worldPosition);
 			
 			dspPosition = new Vector3(((float)dspPosition.x / (Screen.width / 1280.0f)), 720.0f - ((float)dspPosition.y / (Screen.height / 720.0f)), dspPosition.z);
 			

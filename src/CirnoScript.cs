@@ -200,8 +200,8 @@ public class CirnoScript : BossBasicScript {
             navMeshAgent.enabled = true;
             navMeshAgent.SetDestination(cirnoPoint[cirnoPointIndex].transform.position);
 
-			Vector3 yy = cirnoPoint[cirnoPointIndex].transform.position - transform.position;
-			rng = yy.magnitude;
+			Vector3 toPoint = cirnoPoint[cirnoPointIndex].transform.position - transform.position;
+			rng = toPoint.magnitude;
 			if (rng < 1){
 				navMeshAgent.Stop();
                 actionStatus = CirnoScript.ACTIONSTATUS.SHOT_PREV1;
