@@ -951,30 +951,30 @@ public class GameSystemScript : MonoBehaviour {
 			dollData = (DollData)GameDataScript.dollStageScriptArray[i];
 			powerUp = dollData.powerUp;
 			DOLLKIND dollKind = dollData.dollKind;
-			Quaternion rot2 = Quaternion.Euler(0f,0f,0f);
-			if(j<25){rot2 = Quaternion.Euler(0f,180f,0f);}
-			if(j>=25 && j<50){rot2 = Quaternion.Euler(0f,-90f,0f);}
-			if(j>=50 && j<60){rot2 = Quaternion.Euler(0f,90f,0f);}
-			if(j>=60 && j<64){rot2 = Quaternion.Euler(0f,180f,0f);}
-			if(j>=64 && j<68){rot2 = Quaternion.Euler(0f,-90f,0f);}
-			if(j>=68 && j<72){rot2 = Quaternion.Euler(0f,180f,0f);}
-			if(j>=72 && j<99){rot2 = Quaternion.Euler(0f,-90f,0f);}
-			if(j>=99){rot2 = Quaternion.Euler(0f,90f,0f);}
+			Quaternion rot = Quaternion.Euler(0f,0f,0f);
+			if(j<25){rot = Quaternion.Euler(0f,180f,0f);}
+			if(j>=25 && j<50){rot = Quaternion.Euler(0f,-90f,0f);}
+			if(j>=50 && j<60){rot = Quaternion.Euler(0f,90f,0f);}
+			if(j>=60 && j<64){rot = Quaternion.Euler(0f,180f,0f);}
+			if(j>=64 && j<68){rot = Quaternion.Euler(0f,-90f,0f);}
+			if(j>=68 && j<72){rot = Quaternion.Euler(0f,180f,0f);}
+			if(j>=72 && j<99){rot = Quaternion.Euler(0f,-90f,0f);}
+			if(j>=99){rot = Quaternion.Euler(0f,90f,0f);}
 			
 			switch(dollKind)
 			{
 			case DOLLKIND.SHANGHAI : 
 				switch(powerUp)
 				{
-				case 0 : dollObject = Instantiate(shanghai,dollPosition[j].transform.position, rot2) as GameObject; break;
-				case 1 : dollObject = Instantiate(shanghaiLance,dollPosition[j].transform.position, rot2) as GameObject; break;
-				case 2 : dollObject = Instantiate(shanghaiShield,dollPosition[j].transform.position, rot2) as GameObject; break;
+				case 0 : dollObject = Instantiate(shanghai,dollPosition[j].transform.position, rot) as GameObject; break;
+				case 1 : dollObject = Instantiate(shanghaiLance,dollPosition[j].transform.position, rot) as GameObject; break;
+				case 2 : dollObject = Instantiate(shanghaiShield,dollPosition[j].transform.position, rot) as GameObject; break;
 				}
 				break;
-			case DOLLKIND.HOURAI :	dollObject = Instantiate(hourai,dollPosition[j].transform.position, rot2) as GameObject;break;	
-			case DOLLKIND.LONDON :	dollObject = Instantiate(london,dollPosition[j].transform.position, rot2) as GameObject;break;
-			case DOLLKIND.OEDO :	dollObject = Instantiate(oedo,dollPosition[j].transform.position, rot2) as GameObject;break;
-			case DOLLKIND.GOLYAT :	dollObject = Instantiate(golyat,dollPosition[j].transform.position, rot2) as GameObject;break;
+			case DOLLKIND.HOURAI :	dollObject = Instantiate(hourai,dollPosition[j].transform.position, rot) as GameObject;break;	
+			case DOLLKIND.LONDON :	dollObject = Instantiate(london,dollPosition[j].transform.position, rot) as GameObject;break;
+			case DOLLKIND.OEDO :	dollObject = Instantiate(oedo,dollPosition[j].transform.position, rot) as GameObject;break;
+			case DOLLKIND.GOLYAT :	dollObject = Instantiate(golyat,dollPosition[j].transform.position, rot) as GameObject;break;
 			}
 			j ++;
 			dollExistArray.Add(dollObject);
@@ -1192,45 +1192,45 @@ public class GameSystemScript : MonoBehaviour {
 				}
 				return;
 			case "EnemySnake" :
-				EnemySnakeScript enemyScript2 = enemy.GetComponent<EnemySnakeScript>();
+				EnemySnakeScript enemySnakeScript = enemy.GetComponent<EnemySnakeScript>();
 				bossFlg = false;
-				if(enemyScript2.DamegeTimeCount>0.2f)
+				if(enemySnakeScript.DamegeTimeCount>0.2f)
 				{
-					enemyScript2.DamegeTimeCount = 0;
-					enemyScript2.Hp -= damage;
-					enemyScript2.HpDspTimeStart = Time.time;
-					if(enemyScript2.Hp<=0 && enemyScript2.DestroyFlg==0 && !enemyScript2.DeadFlg)
+					enemySnakeScript.DamegeTimeCount = 0;
+					enemySnakeScript.Hp -= damage;
+					enemySnakeScript.HpDspTimeStart = Time.time;
+					if(enemySnakeScript.Hp<=0 && enemySnakeScript.DestroyFlg==0 && !enemySnakeScript.DeadFlg)
 					{
-						enemyScript2.DeadFlg = true;
-						enemyScript2.Hp = 0;
+						enemySnakeScript.DeadFlg = true;
+						enemySnakeScript.Hp = 0;
 						AudioSource.PlayClipAtPoint(seGekiha, attackPosition, SystemScript.volumeSE);
-						if(enemyScript2.no != 0){GameDataScript.areaEnemyDestroyList.Add(enemyScript2.Name);}
+						if(enemySnakeScript.no != 0){GameDataScript.areaEnemyDestroyList.Add(enemySnakeScript.Name);}
 						Instantiate(enemyDestroyEffect,enemy.transform.position,enemy.transform.rotation);
-						enemyScript2.ArchiveDrop();
-						EnemyItem(enemyScript2.item,enemy.transform.position,enemy.transform.rotation);
-						P_Mark(false,enemyScript2.item,enemy.transform.position, enemy.transform.rotation);						
+						enemySnakeScript.ArchiveDrop();
+						EnemyItem(enemySnakeScript.item,enemy.transform.position,enemy.transform.rotation);
+						P_Mark(false,enemySnakeScript.item,enemy.transform.position, enemy.transform.rotation);						
 						Destroy(enemy);
 					}							
 				}
 				return;
 			case "EnemyTensan" :
-				EnemyTensanScript enemyScript3 = enemy.GetComponent<EnemyTensanScript>();
+				EnemyTensanScript enemyTensanScript = enemy.GetComponent<EnemyTensanScript>();
 				bossFlg = false;
-				if(enemyScript3.DamegeTimeCount>0.2f)
+				if(enemyTensanScript.DamegeTimeCount>0.2f)
 				{
-					enemyScript3.DamegeTimeCount = 0;
-					enemyScript3.Hp -= damage;
-					enemyScript3.HpDspTimeStart = Time.time;
-					if(enemyScript3.Hp<=0 && !enemyScript3.DeadFlg)
+					enemyTensanScript.DamegeTimeCount = 0;
+					enemyTensanScript.Hp -= damage;
+					enemyTensanScript.HpDspTimeStart = Time.time;
+					if(enemyTensanScript.Hp<=0 && !enemyTensanScript.DeadFlg)
 					{
-						enemyScript3.DeadFlg = true;
-						enemyScript3.Hp = 0;
+						enemyTensanScript.DeadFlg = true;
+						enemyTensanScript.Hp = 0;
 						AudioSource.PlayClipAtPoint(seGekiha, attackPosition, SystemScript.volumeSE);
-						if(enemyScript3.no != 0){GameDataScript.areaEnemyDestroyList.Add(enemyScript3.Name);}
+						if(enemyTensanScript.no != 0){GameDataScript.areaEnemyDestroyList.Add(enemyTensanScript.Name);}
 						Instantiate(enemyDestroyEffect,enemy.transform.position,enemy.transform.rotation);
-						enemyScript3.ArchiveDrop();
+						enemyTensanScript.ArchiveDrop();
 						P_Mark(false,null,enemy.transform.position, enemy.transform.rotation);	
-						enemyScript3.Down();
+						enemyTensanScript.Down();
 					}
 				}
 				return;
@@ -1939,18 +1939,18 @@ public class GameSystemScript : MonoBehaviour {
 					player.AliceAttackState = ALICEATTACKSTATE.NOTHING;
 				}
 				int id = doll.GetInstanceID();
-				int index = 0;
-				index = dollPlayerIDArray.IndexOf(id);
-				if(index >=0)
+				int playerIndex = 0;
+				playerIndex = dollPlayerIDArray.IndexOf(id);
+				if(playerIndex >=0)
 				{
-					DollPlayerRemoveAt(index);
+					DollPlayerRemoveAt(playerIndex);
 				}
-				int index2 = 0;
-				index2 = dollExistIDArray.IndexOf(id);
-				dollExistDollScriptArray.RemoveAt(index2);
-				dollExistIDArray.RemoveAt(index2);
-				dollExistArray.RemoveAt(index2);
-				dollExistBodyArray.RemoveAt(index2);
+				int existIndex = 0;
+				existIndex = dollExistIDArray.IndexOf(id);
+				dollExistDollScriptArray.RemoveAt(existIndex);
+				dollExistIDArray.RemoveAt(existIndex);
+				dollExistArray.RemoveAt(existIndex);
+				dollExistBodyArray.RemoveAt(existIndex);
 				if(dollScript.TargetItem != null)
 				{
 					
@@ -1995,8 +1995,8 @@ public class GameSystemScript : MonoBehaviour {
 	public static int GetDollStockAllNum()
 	{
 		int cnt = 0;
-		int cnt2 = GameDataScript.dollStoreNum.Length;
-		for(int i = 0;i < cnt2;i ++)
+		int slotCount = GameDataScript.dollStoreNum.Length;
+		for(int i = 0;i < slotCount;i ++)
 		{
 			cnt = cnt + GameDataScript.dollStoreNum[i];
 		}
@@ -2018,32 +2018,32 @@ public class GameSystemScript : MonoBehaviour {
 			default : break;
 		}
 		int cnt = dollExistArray.Count;
-		int cnt2 = 0;
+		int dollCount = 0;
 		for(int i = 0;i < cnt;i ++)
 		{
 			DollScript dollScript = (DollScript)dollExistDollScriptArray[i];
 			if(dollScript.dollKind == dollKind && dollScript.PowerUp == plus)
 			{
-				cnt2++;
+				dollCount++;
 			}
 		}
-		return cnt2;
+		return dollCount;
 	}
 
 	//プレイヤーがパーティで操っている人形の数をカウント
 	public static int DollPlayerCount(DOLLKIND dollKind)
 	{
 		int cnt =  dollPlayerArray.Count;
-		int cnt2 = 0;
+		int dollCount = 0;
 		for(int i = 0;i < cnt;i ++)
 		{
 			DollScript dollScript = (DollScript)dollPlayerDollScriptArray[i];
 			if(dollScript.dollKind == dollKind)
 			{
-				cnt2++;
+				dollCount++;
 			}
 		}
-		return cnt2;
+		return dollCount;
 	}
 
 	//会話を送る、再生する順にメッセージを送る
@@ -2462,8 +2462,8 @@ public class GameSystemScript : MonoBehaviour {
 		{
 			if(player != null)
 			{
-				float targetLength2 = (player.transform.position - transform2.position).magnitude;
-				if(targetLength <= targetLength2)
+				float playerLength = (player.transform.position - transform2.position).magnitude;
+				if(targetLength <= playerLength)
 				{
 					GameObject dollObject = (GameObject)dollExistArray[setNum];
 					target = dollObject ;
@@ -2703,11 +2703,11 @@ public class GameSystemScript : MonoBehaviour {
 	public static void NumToTexture2D(float x ,float y,int num)
 	{
 		float scaleTime = 1f;
-		string number2 = num.ToString();
-		int cnt = number2.Length;
+		string numText = num.ToString();
+		int cnt = numText.Length;
 		for(int i = cnt - 1;i > - 1;i --)
 		{
-			Texture2D numberTex = number[int.Parse(number2.Substring(i,1))];
+			Texture2D numberTex = number[int.Parse(numText.Substring(i,1))];
 			float h = (numberTex.height / 2) * (scaleTime - 1.0f);
 			float w = (numberTex.width / 2) * (scaleTime - 1.0f);
 			float wTime = numberTex.width * scaleTime;
@@ -2730,9 +2730,9 @@ public class GameSystemScript : MonoBehaviour {
 			ritu += Time.deltaTime * 2;
 		}
 		if(ritu != 99f){scaleTime = Mathf.Sin(ritu) + 1;}
-		string number2 = num.ToString();
-		int cnt = number2.Length;
-		if(int.Parse(number2) >= 0){
+		string numText = num.ToString();
+		int cnt = numText.Length;
+		if(int.Parse(numText) >= 0){
 			int j = 1;
 			for(int i = cnt - 1;i > - 1;i --)
 			{
@@ -2741,8 +2741,8 @@ public class GameSystemScript : MonoBehaviour {
 				switch(no)
 				{
 				case 0 : TestureWidth = 18f;
-					numberTex = number[int.Parse(number2.Substring(i,1))];break;
-				case 1 : numberTex = GameSystemScript.number2[int.Parse(number2.Substring(i,1))];
+					numberTex = number[int.Parse(numText.Substring(i,1))];break;
+				case 1 : numberTex = GameSystemScript.number2[int.Parse(numText.Substring(i,1))];
 					TestureWidth = numberTex.width; 
 					TestureWidth = 27f;break;
 				}
