@@ -155,9 +155,9 @@ public class DataServerScript : MonoBehaviour
 				break;
 			case SERVERSTATE.DSP2:
 				//アイテムの取得
-				GameSystemScript.ITEMKIND apple = (GameSystemScript.ITEMKIND)GameDataScript.itemGetList[menuIndex];
-				GameObject itemObject = itemGameObjectScript.GetItemGameObject(apple);
-				itemObject2 = GameSystemScript.ItemDisp(itemObject, apple, camera2);
+				GameSystemScript.ITEMKIND itemKind = (GameSystemScript.ITEMKIND)GameDataScript.itemGetList[menuIndex];
+				GameObject itemObject = itemGameObjectScript.GetItemGameObject(itemKind);
+				itemObject2 = GameSystemScript.ItemDisp(itemObject, itemKind, camera2);
 				serverState = SERVERSTATE.DSP3;
 				break;
 			case SERVERSTATE.DSP3:
@@ -235,9 +235,9 @@ public class DataServerScript : MonoBehaviour
 					GameSystemScript.isControllable = false;
 					GameSystemScript.isAliceControllable = false;
 					itemGameObjectArray.Clear();
-					foreach (GameSystemScript.ITEMKIND apple in GameDataScript.itemGetList)
+					foreach (GameSystemScript.ITEMKIND itemKind in GameDataScript.itemGetList)
 					{
-						ht = GameSystemScript.ItemData(apple);
+						ht = GameSystemScript.ItemData(itemKind);
 						itemGameObjectArray.Add(ht);
 					}
 				}
