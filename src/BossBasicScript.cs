@@ -94,7 +94,7 @@ public class BossBasicScript : MonoBehaviour {
 			Vector3 worldPosition = new Vector3(0, 0, 0) + bossPosition;
 			Vector3 dspPosition = Camera.main.WorldToScreenPoint(worldPosition);
 			
-			dspPosition = new Vector3(((float)dspPosition.x / (Screen.width / 1280.0f)), 720.0f - ((float)dspPosition.y / (Screen.height / 720.0f)), dspPosition.z);
+			dspPosition = new Vector3((dspPosition.x / (Screen.width / 1280.0f)), 720.0f - (dspPosition.y / (Screen.height / 720.0f)), dspPosition.z);
 			
 			
 			//hp表示

@@ -78,12 +78,10 @@ public class CirnoScript : BossBasicScript {
 		hpMax = hp;
 
 		if(GameSystemScript.seSlash == null){
-			string p = "Se/35213__abyssmal__slashkut";
-			GameSystemScript.seSlash = (AudioClip)Resources.Load(p, typeof(AudioClip));
+			GameSystemScript.seSlash = (AudioClip)Resources.Load("Se/35213__abyssmal__slashkut", typeof(AudioClip));
 		}
 		if(GameSystemScript.seShot2 == null){
-			string p = "Se/111047__cyberkineticfilms__gunshot-2-laser";
-			GameSystemScript.seShot2 = (AudioClip)Resources.Load(p, typeof(AudioClip));
+			GameSystemScript.seShot2 = (AudioClip)Resources.Load("Se/111047__cyberkineticfilms__gunshot-2-laser", typeof(AudioClip));
 		}
 
 
