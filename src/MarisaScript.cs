@@ -55,7 +55,7 @@ public class MarisaScript : BossBasicScript
 	/// Target direction in the boss's local space, captured when the beam fires; only the sign of
 	/// its x is used, to pick the sweep direction in MASUPA4.
 	/// </summary>
-	private Vector3 dis2 = Vector3.zero;
+	private Vector3 targetLocalDirection = Vector3.zero;
 	/// <summary>
 	/// Shots fired in the current volley; it is incremented by StarBullet2 and compared against 4
 	/// in STARBULLET3.
@@ -219,7 +219,7 @@ public class MarisaScript : BossBasicScript
 				
 				actionStatus = ACTIONSTATUS.MASUPA4;
 				
-				dis2 = transform.InverseTransformDirection(dis);
+				targetLocalDirection = transform.InverseTransformDirection(dis);
 				
 				// The boss stays in MASUPA4 for these 5 seconds, turning 45 degrees per second, so
 				// the beam sweeps up to 225 degrees before Masupa3 returns to MOVE.
@@ -229,7 +229,7 @@ public class MarisaScript : BossBasicScript
 			case ACTIONSTATUS.MASUPA4:
 				// Turns toward the side the target was on when firing; x >= 0 (right or dead
 				// ahead) turns positively about the up axis.
-				if(dis2.x >= 0)
+				if(targetLocalDirection.x >= 0)
 				{
 					transform.Rotate(Vector3.up * 45 * Time.deltaTime);
 				}
@@ -321,12 +321,12 @@ public class MarisaScript : BossBasicScript
 				}
 			
 				_animation.Play(moveAnimation.name);
-				float dis4 = GameSystemScript.TargetSelect (ref target,transform,player);
+				float targetDistance = GameSystemScript.TargetSelect (ref target,transform,player);
 				
 				navMeshAgent.SetDestination(target.transform.position);
 				// Within 5 units the agent stops and one attack is chosen with equal odds;
 				// Random.Range with ints excludes 3, giving 0, 1 or 2.
-				if(dis4 < 5.0f)
+				if(targetDistance < 5.0f)
 				{
 					int ram = Random.Range(0,3);
 					navMeshAgent.enabled = false;
