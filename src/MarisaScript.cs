@@ -246,7 +246,7 @@ public class MarisaScript : BossBasicScript
 			break;
 		//----------------------------
 			case ACTIONSTATUS.TACKLE2_2:
-				float dis3 = GameSystemScript.TargetSelect (ref target,transform,player);
+				GameSystemScript.TargetSelect (ref target,transform,player);
 				// Moves halfway toward facing the target each frame, so the aim closes in over a
 				// few frames instead of snapping.
 				transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(target.transform.position-transform.position), 0.5f); 
@@ -357,7 +357,7 @@ public class MarisaScript : BossBasicScript
 			break;
 
 			case ACTIONSTATUS.STARBULLET2:
-				float dist = GameSystemScript.TargetSelect (ref target,transform,player);
+				GameSystemScript.TargetSelect (ref target,transform,player);
 				transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(target.transform.position-transform.position), 0.5f); 
 				LayerMask layerMask = (1 << LayerMask.NameToLayer("Player")) | (1 << LayerMask.NameToLayer("Doll"));
 				// The mask limits the ray to player and doll layers, so objects on other layers
