@@ -91,16 +91,16 @@ public class SatoriDollScript : MonoBehaviour {
 
 				if ( bulletTimeOut < bulletTotalTime ) {
 					Vector3		direction = ( target.transform.position - transform.position ).normalized;
-					Vector3 	direction2 = transform.TransformDirection( Vector3.forward ).normalized;
-					float dot = Vector3.Dot(direction, direction2 );
+					Vector3 	forward = transform.TransformDirection( Vector3.forward ).normalized;
+					float dot = Vector3.Dot(direction, forward );
 					if ( dot >= 0.99f  ) {
 						bulletTotalTime = 0f;
 						AudioSource.PlayClipAtPoint ( GameSystemScript.seShot, transform.position,SystemScript.volumeSE );
 
-						GameObject 	obj = Instantiate(enemyBulletPrefab, 
+						GameObject 	bullet = Instantiate(enemyBulletPrefab, 
 					                   new Vector3( transform.position.x,transform.position.y,transform.position.z),
 					                   transform.rotation) as GameObject;
-						EnemyBulletScript		enemyBulletScript = obj.GetComponent<EnemyBulletScript>();
+						EnemyBulletScript		enemyBulletScript = bullet.GetComponent<EnemyBulletScript>();
 						enemyBulletScript.BulletDistance = bulletDistance;
 						enemyBulletScript.BulletSpeed = bulletSpeed;
 						enemyBulletScript.StartFlg = true;

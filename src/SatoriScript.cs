@@ -103,8 +103,8 @@ public class SatoriScript : BossBasicScript {
 			break;
 		case ACTIONSTATUS.ATTACK:
 			damageFlg = true;
-			Quaternion	fromTo4 = Quaternion.LookRotation( new Vector3(target.transform.position.x,transform.position.y,target.transform.position.z) - transform.position );
-			transform.rotation = Quaternion.Slerp( this.transform.rotation , fromTo4 , 0.01f );
+			Quaternion	fromTo = Quaternion.LookRotation( new Vector3(target.transform.position.x,transform.position.y,target.transform.position.z) - transform.position );
+			transform.rotation = Quaternion.Slerp( this.transform.rotation , fromTo , 0.01f );
 			if ( hp != hp2 ) {
 				hp2 = hp ;
 				actionStatus = ACTIONSTATUS.MOVE;
@@ -116,12 +116,12 @@ public class SatoriScript : BossBasicScript {
 					Instantiate( satoriDollCall, position, transform.rotation );					
 
 					AudioSource.PlayClipAtPoint ( GameSystemScript.seGather, transform.position,SystemScript.volumeSE );					
-					GameObject	obj = Instantiate( enemy[ enemyNo ], position, transform.rotation ) as GameObject;
-					SatoriDollScript	satoriDollScript = obj.GetComponent< SatoriDollScript >();
+					GameObject	calledEnemy = Instantiate( enemy[ enemyNo ], position, transform.rotation ) as GameObject;
+					SatoriDollScript	satoriDollScript = calledEnemy.GetComponent< SatoriDollScript >();
 					if ( satoriDollScript != null ) {
 						satoriDollScript._SatoriScript = satoriScript ;
 					}
-					enemyArray.Add( obj );
+					enemyArray.Add( calledEnemy );
 
 					enemyNo = enemyNo + 1 ;
 					if ( enemy.Length <= enemyNo ) {
