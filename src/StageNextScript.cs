@@ -10,7 +10,7 @@ public class StageNextScript : MonoBehaviour {
 	public string nextStageSceneNm = string.Empty;
 	
 	
-	private string stageName = string.Empty;
+	private string name = string.Empty;
 	
 	private bool stayFlg;
 	private float moveX = 700;
@@ -66,7 +66,7 @@ public class StageNextScript : MonoBehaviour {
 	
 	void Start (){
 		player = GameSystemScript.player;
-		stageName = GameSystemScript.GetStageNm(stage);
+		name = GameSystemScript.GetStageNm(stage);
 	}
 	
 	// Update is called once per frame
@@ -316,14 +316,14 @@ public class StageNextScript : MonoBehaviour {
 		
 		switch (floorKind) {
 		case GameSystemScript.FLOORKIND.START:
-			message = stageName;
+			message = name;
 			
 			if(stayFlg){
 				GUI.DrawTexture(new Rect(0, 90, 1280, 60), GameSystemScript.grBlackScreen);
 				GUI.color = Color.black;
-				GUI.Label(new Rect(1280-startTime+1, 101, 400, 100), stageName);
+				GUI.Label(new Rect(1280-startTime+1, 101, 400, 100), name);
 				GUI.color = Color.white;
-				GUI.Label(new Rect(1280-startTime, 100, 400, 100), stageName);
+				GUI.Label(new Rect(1280-startTime, 100, 400, 100), name);
 			}
 			break;
 		case GameSystemScript.FLOORKIND.MIDDLE:
