@@ -165,8 +165,8 @@ public class PlayerScript : MonoBehaviour
 		}
 
 		if (GameDataScript.placeKind != GameSystemScript.PLACEKIND.STAGE) {
-			GameObject al = this.gameObject.transform.Find("AliceShadow").gameObject;
-			al.SetActive(false);
+			GameObject aliceShadow = this.gameObject.transform.Find("AliceShadow").gameObject;
+			aliceShadow.SetActive(false);
 		}
 
 		playerCursor = this.transform.Find("PlayerCursor").gameObject;
@@ -693,13 +693,13 @@ public class PlayerScript : MonoBehaviour
 		int exLondon = 0;
 
 		if (Application.loadedLevelName != "Room") {
-			int l = 0;
+			int yubiIndex = 0;
 			for (int i = 0; i < GameSystemScript.dollExistArray.Count; i++) {
-				GameObject ge = (GameObject)GameSystemScript.dollExistArray[i];
-				GameObject gb = (GameObject)GameSystemScript.dollExistBodyArray[i];
+				GameObject dollObject = (GameObject)GameSystemScript.dollExistArray[i];
+				GameObject dollBody = (GameObject)GameSystemScript.dollExistBodyArray[i];
 				DollScript ds = (DollScript)GameSystemScript.dollExistDollScriptArray[i];
 				
-				LineRenderer line = ge.GetComponent<LineRenderer>();
+				LineRenderer line = dollObject.GetComponent<LineRenderer>();
 				line.enabled = true;
 
 				Color lineColor2;
@@ -735,12 +735,12 @@ public class PlayerScript : MonoBehaviour
 					lineColor[i] = lineColor2;
 				}				
 				
-				line.SetPosition(0, yubi[l].transform.position);
-				line.SetPosition(1, gb.transform.position);
+				line.SetPosition(0, yubi[yubiIndex].transform.position);
+				line.SetPosition(1, dollBody.transform.position);
 				
-				l++;
-				if (l == 9) {
-					l = 0;
+				yubiIndex++;
+				if (yubiIndex == 9) {
+					yubiIndex = 0;
 				}
 				
 				switch (ds.dollKind) {
@@ -912,23 +912,23 @@ public class PlayerScript : MonoBehaviour
 		}
 
 		if (GameSystemScript.dollPlayerDollScriptArray.Count != 0) {
-			ArrayList al  = new ArrayList();
-			ArrayList al2 = new ArrayList();
-			ArrayList al3 = new ArrayList();
+			ArrayList otherDolls  = new ArrayList();
+			ArrayList otherDollScripts = new ArrayList();
+			ArrayList otherDollIds = new ArrayList();
 			for (int i = GameSystemScript.dollPlayerDollScriptArray.Count - 1; i >= 0; i--) {
 				DollScript ds = (DollScript)GameSystemScript.dollPlayerDollScriptArray[i];
 				if (ds.dollKind != changeDollKind) {
-					al.Add(GameSystemScript.dollPlayerArray[i]);
-					al2.Add(GameSystemScript.dollPlayerDollScriptArray[i]);
-					al3.Add(GameSystemScript.dollPlayerIDArray[i]);
+					otherDolls.Add(GameSystemScript.dollPlayerArray[i]);
+					otherDollScripts.Add(GameSystemScript.dollPlayerDollScriptArray[i]);
+					otherDollIds.Add(GameSystemScript.dollPlayerIDArray[i]);
 					GameSystemScript.DollPlayerRemoveAt(i);
 				}
 			}
 
-			for (int i = 0; i < al.Count; i++) {
-				GameSystemScript.dollPlayerArray.Add(al[i]);
-				GameSystemScript.dollPlayerDollScriptArray.Add(al2[i]);
-				GameSystemScript.dollPlayerIDArray.Add(al3[i]);
+			for (int i = 0; i < otherDolls.Count; i++) {
+				GameSystemScript.dollPlayerArray.Add(otherDolls[i]);
+				GameSystemScript.dollPlayerDollScriptArray.Add(otherDollScripts[i]);
+				GameSystemScript.dollPlayerIDArray.Add(otherDollIds[i]);
 			}
 			
 			dollPlayerCountBk = -1;
@@ -1484,24 +1484,24 @@ public class PlayerScript : MonoBehaviour
 		}
 		
 		//----人形状態----
-		int bz = 1;
+		int dollKindCount = 1;
 		if (GameDataScript.placeKind != GameSystemScript.PLACEKIND.ROOM 
 		    && GameSystemScript.screenGUIEnable
 		    && GameSystemScript.shinarioArray.Count == 0 && GameDataScript.dollStageScriptArray.Count == 0) {
 			if (GameSystemScript.HouraiCreateEnable ()) {
-				bz++;
+				dollKindCount++;
 			}
 			if (GameSystemScript.LondonCreateEnable ()) {
-				bz++;
+				dollKindCount++;
 			}
 			
 			GUI.DrawTexture (new Rect (0, 652 + dollStatusDspyY, GameSystemScript.grAliceState1.width, GameSystemScript.grAliceState1.height)
 			                 , GameSystemScript.grAliceState1);
-			if (bz >= 2) {
+			if (dollKindCount >= 2) {
 				GUI.DrawTexture (new Rect (0, 652 + dollStatusDspyY, GameSystemScript.grAliceState2.width, GameSystemScript.grAliceState2.height)
 				                 , GameSystemScript.grAliceState2);
 			}
-			if (bz == 3) {
+			if (dollKindCount == 3) {
 				GUI.DrawTexture (new Rect (0, 652 + dollStatusDspyY, GameSystemScript.grAliceState3.width, GameSystemScript.grAliceState3.height)
 				                 , GameSystemScript.grAliceState3);
 			}
@@ -1530,7 +1530,7 @@ public class PlayerScript : MonoBehaviour
 			                                  , existShanghai2
 			                                  , ref existShanghai2Bk
 											  , ref existShanghai2Ritu);
-			if (bz >= 2) {
+			if (dollKindCount >= 2) {
 			
 				GameSystemScript.NumToTexture2D2 (0
 				                                  , 780
@@ -1539,7 +1539,7 @@ public class PlayerScript : MonoBehaviour
 				                                  , ref existHourai2Bk
 												  , ref existHourai2Ritu);
 			}
-			if (bz == 3) {
+			if (dollKindCount == 3) {
 				GameSystemScript.NumToTexture2D2 (0
 				                                  , 925
 				                                  , 682 + dollStatusDspyY
@@ -1577,16 +1577,16 @@ public class PlayerScript : MonoBehaviour
 			                                  , ref golyatNumMaxBk
 											  , ref golyatNumMaxRitu);
 			
-			GameSystemScript.DOLLKIND yaki04Width = GameSystemScript.DOLLKIND.NOTHING;
+			GameSystemScript.DOLLKIND selectedDollKind = GameSystemScript.DOLLKIND.NOTHING;
 			if ((int)ithasDollKind != 0 && aliceAttackState == GameSystemScript.ALICEATTACKSTATE.ITHAS) {
-				yaki04Width = ithasDollKind;
+				selectedDollKind = ithasDollKind;
 			} else if(GameSystemScript.dollPlayerDollScriptArray.Count > 0) {
 				DollScript ds = (DollScript)GameSystemScript.dollPlayerDollScriptArray[0];
-				yaki04Width = ds.dollKind;
+				selectedDollKind = ds.dollKind;
 			}
 
-			if ((int)yaki04Width != 0) {
-				switch (yaki04Width) {
+			if ((int)selectedDollKind != 0) {
+				switch (selectedDollKind) {
 					case GameSystemScript.DOLLKIND.SHANGHAI:
 						GUI.DrawTexture(new Rect(560, 620 + dollStatusDspyY, GameSystemScript.grDollSelect.width, GameSystemScript.grDollSelect.height), GameSystemScript.grDollSelect);
 						break;
