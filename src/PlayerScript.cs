@@ -508,7 +508,7 @@ public class PlayerScript : MonoBehaviour
 					GameSystemScript.isAliceControllableKick = true;
 					aliceAttackState = GameSystemScript.ALICEATTACKSTATE.NOTHING;
 					
-					aliceKick2 = (GameObject)GameObject.Instantiate(aliceKick, foot.transform.position, foot.transform.rotation) as GameObject;
+					aliceKick2 = (GameObject)GameObject.Instantiate(aliceKick, foot.transform.position, foot.transform.rotation);
 					aliceKick2.transform.parent = this.transform;
 					kickTime = 0;
 					kickState = 2;
@@ -1453,7 +1453,7 @@ public class PlayerScript : MonoBehaviour
 	public GameSystemScript.DOLLKIND IthasDollKind {
 		set {
 			ithasDollKind = value;
-			if ((int)changeDollKindFirst == 0) {
+			if (changeDollKindFirst == GameSystemScript.DOLLKIND.NOTHING) {
 				changeDollKindFirst = ithasDollKind;
 			}
 		}
@@ -1578,14 +1578,14 @@ public class PlayerScript : MonoBehaviour
 											  , ref golyatNumMaxRitu);
 			
 			GameSystemScript.DOLLKIND selectedDollKind = GameSystemScript.DOLLKIND.NOTHING;
-			if ((int)ithasDollKind != 0 && aliceAttackState == GameSystemScript.ALICEATTACKSTATE.ITHAS) {
+			if (ithasDollKind != GameSystemScript.DOLLKIND.NOTHING && aliceAttackState == GameSystemScript.ALICEATTACKSTATE.ITHAS) {
 				selectedDollKind = ithasDollKind;
 			} else if(GameSystemScript.dollPlayerDollScriptArray.Count > 0) {
 				DollScript ds = (DollScript)GameSystemScript.dollPlayerDollScriptArray[0];
 				selectedDollKind = ds.dollKind;
 			}
 
-			if ((int)selectedDollKind != 0) {
+			if (selectedDollKind != GameSystemScript.DOLLKIND.NOTHING) {
 				switch (selectedDollKind) {
 					case GameSystemScript.DOLLKIND.SHANGHAI:
 						GUI.DrawTexture(new Rect(560, 620 + dollStatusDspyY, GameSystemScript.grDollSelect.width, GameSystemScript.grDollSelect.height), GameSystemScript.grDollSelect);
@@ -1855,7 +1855,7 @@ public class PlayerScript : MonoBehaviour
 
 		yield return new WaitForSeconds(time);
 
-		if ((int)changeDollKind == 0 && kickState == 0) {
+		if (changeDollKind == GameSystemScript.DOLLKIND.NOTHING && kickState == 0) {
 			kickState = 1;
 		}
 
