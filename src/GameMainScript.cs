@@ -421,23 +421,23 @@ public class GameMainScript : MonoBehaviour {
 						if (!GameSystemScript.dollPlayerDollScriptArray.Contains(GameSystemScript.dollExistDollScriptArray[i])) {
 							DollScript dollScript = (DollScript)(GameSystemScript.dollExistDollScriptArray[i]);
 							
-							int num;
+							int kindIndex;
 							switch (dollScript.dollKind) {
 								case GameSystemScript.DOLLKIND.SHANGHAI:
-									num = 0;
+									kindIndex = 0;
 									break;
 								case GameSystemScript.DOLLKIND.HOURAI:
-									num = 1;
+									kindIndex = 1;
 									break;
 								case GameSystemScript.DOLLKIND.LONDON:
-									num = 2;
+									kindIndex = 2;
 									break;
 								default:
-									num = -1;
+									kindIndex = -1;
 									print ("error - ");
 									break;
 							}
-							if (num >= 0) GameDataScript.dollLostNum[num] ++;
+							if (kindIndex >= 0) GameDataScript.dollLostNum[kindIndex] ++;
 						} else {
 							//blackListにない人形は大破してないと見なす。
 							DollScript dollScript = (DollScript)(GameSystemScript.dollExistDollScriptArray[i]);
@@ -509,7 +509,7 @@ public class GameMainScript : MonoBehaviour {
 		if (GameSystemScript.actionRunList.Count > 0) {
 			GameSystemScript.ACTION action = (GameSystemScript.ACTION)(GameSystemScript.actionRunList[GameSystemScript.actionRunNo]);
 			
-			if ((int)action.actionStatus == 0) {
+			if (action.actionStatus == GameSystemScript.ACTIONSTATUS.MESSAGE) {
 				message = action.text1;
 			}
 		}
