@@ -77,15 +77,15 @@ public class MarkBoxScript : MonoBehaviour
 		Vector3 pos = new Vector3(transform.position.x,transform.position.y+1.5f,transform.position.z);
 		if(ten_MarkNum > 0)
 		{
-			float posX = Random.Range(0,360);
-			float posY = Random.Range(0,360);
-			float posZ = Random.Range(0,360);
-			Quaternion rot = Quaternion.Euler(posX,posY,posZ);
+			float angleX = Random.Range(0,360);
+			float angleY = Random.Range(0,360);
+			float angleZ = Random.Range(0,360);
+			Quaternion rot = Quaternion.Euler(angleX,angleY,angleZ);
 			// Each pickup gets a random orientation and an upward impulse of 2 so it pops out of
 			// the box.
-			GameObject obj = Instantiate(GameSystemScript.ten_Mark,transform.position,rot) as GameObject;
+			GameObject pickup = Instantiate(GameSystemScript.ten_Mark,transform.position,rot) as GameObject;
 			print("rigidbody");
-			obj.rigidbody.AddForce(Vector3.up * 2.0f,ForceMode.Impulse);
+			pickup.rigidbody.AddForce(Vector3.up * 2.0f,ForceMode.Impulse);
 			ten_MarkNum--;
 			AudioSource.PlayClipAtPoint(GameSystemScript.seKira,transform.position,SystemScript.volumeSE);
 			Instantiate(GameSystemScript.starsUpEffect,pos,Quaternion.identity);
@@ -104,12 +104,12 @@ public class MarkBoxScript : MonoBehaviour
 
 		if(p_MarkNum > 0)
 		{
-			float posX = Random.Range(0,360);
-			float posY = Random.Range(0,360);
-			float posZ = Random.Range(0,360);
-			Quaternion rot = Quaternion.Euler(posX,posY,posZ);
-			GameObject obj = Instantiate(GameSystemScript.p_Mark,transform.position,rot) as GameObject;
-			obj.rigidbody.AddForce(Vector3.up * 2.0f,ForceMode.Impulse);
+			float angleX = Random.Range(0,360);
+			float angleY = Random.Range(0,360);
+			float angleZ = Random.Range(0,360);
+			Quaternion rot = Quaternion.Euler(angleX,angleY,angleZ);
+			GameObject pickup = Instantiate(GameSystemScript.p_Mark,transform.position,rot) as GameObject;
+			pickup.rigidbody.AddForce(Vector3.up * 2.0f,ForceMode.Impulse);
 			p_MarkNum--;
 			AudioSource.PlayClipAtPoint(GameSystemScript.seKira,transform.position,SystemScript.volumeSE);
 			Instantiate(GameSystemScript.starsUpEffect,pos,Quaternion.identity);
@@ -118,12 +118,12 @@ public class MarkBoxScript : MonoBehaviour
 		}
 		else if(b_MarkNum > 0)
 		{
-			float posX = Random.Range(0,360);
-			float posY = Random.Range(0,360);
-			float posZ = Random.Range(0,360);
-			Quaternion rot = Quaternion.Euler(posX,posY,posZ);
-			GameObject obj = Instantiate(GameSystemScript.b_Mark,transform.position,rot) as GameObject;
-			obj.rigidbody.AddForce(Vector3.up * 2.0f,ForceMode.Impulse);
+			float angleX = Random.Range(0,360);
+			float angleY = Random.Range(0,360);
+			float angleZ = Random.Range(0,360);
+			Quaternion rot = Quaternion.Euler(angleX,angleY,angleZ);
+			GameObject pickup = Instantiate(GameSystemScript.b_Mark,transform.position,rot) as GameObject;
+			pickup.rigidbody.AddForce(Vector3.up * 2.0f,ForceMode.Impulse);
 			b_MarkNum--;
 			AudioSource.PlayClipAtPoint(GameSystemScript.seKira,transform.position,SystemScript.volumeSE);
 			Instantiate(GameSystemScript.starsUpEffect,pos,Quaternion.identity);
@@ -134,16 +134,16 @@ public class MarkBoxScript : MonoBehaviour
 		{
 			if(!GameDataScript.archiveItemList.Contains(archiveItemNo))
 			{
-				float posX = Random.Range(0,360);
-				float posY = Random.Range(0,360);
-				float posZ = Random.Range(0,360);
-				Quaternion rot = Quaternion.Euler(posX,posY,posZ);
-				GameObject obj = Instantiate(GameSystemScript.archiveMemo,transform.position,rot) as GameObject;
-				obj.rigidbody.AddForce(Vector3.up * 2.0f,ForceMode.Impulse);
+				float angleX = Random.Range(0,360);
+				float angleY = Random.Range(0,360);
+				float angleZ = Random.Range(0,360);
+				Quaternion rot = Quaternion.Euler(angleX,angleY,angleZ);
+				GameObject pickup = Instantiate(GameSystemScript.archiveMemo,transform.position,rot) as GameObject;
+				pickup.rigidbody.AddForce(Vector3.up * 2.0f,ForceMode.Impulse);
 				
-				ArchiveScript as2 = obj.GetComponent<ArchiveScript>();
-				as2.itemNo = archiveItemNo;
-				as2.groupNo = archiveGroupNo;
+				ArchiveScript archiveScript = pickup.GetComponent<ArchiveScript>();
+				archiveScript.itemNo = archiveItemNo;
+				archiveScript.groupNo = archiveGroupNo;
 				
 				AudioSource.PlayClipAtPoint(GameSystemScript.seKira,transform.position,SystemScript.volumeSE);
 				Instantiate(GameSystemScript.starsUpEffect,pos,Quaternion.identity);
