@@ -219,9 +219,9 @@ public class DollServerScript : MonoBehaviour {
 
 				if ((GameSystemScript.oldVertical != Input.GetAxisRaw("Vertical") * SystemScript.verticalInvert && vertical == -1.0f) || 
 					(vertical == -1.0f && buttonTime >= 0.5f && dollAddSpeed < dollAddTime)) {
-					int doblCritCount = dollExistNum[0] + dollExistNum[1] + dollExistNum[2] + dollExistNum[3] + dollExistNum[4];
+					int doblCount = dollExistNum[0] + dollExistNum[1] + dollExistNum[2] + dollExistNum[3] + dollExistNum[4];
 
-					if (doblCritCount < 100) {
+					if (doblCount < 100) {
 						dollAddTime = 0;
 
 						if (storeNum[dollNo] > 0) {
@@ -405,7 +405,7 @@ public class DollServerScript : MonoBehaviour {
 		#region OnGUI
 		//GUISkin
 		GUI.skin = guiSkin;
-		GUI.matrix = Matrix4x4.TRS (new Vector3 (0f, 0f, 0f), Quaternion.identity, new Vector3 ((float)Screen.width / 1280f, (float)Screen.height / 720f, 1f));
+		GUI.matrix = Matrix4x4.TRS (new Vector3 (0f, 0f, 0f), Quaternion.identity, new Vector3 (Screen.width / 1280f, Screen.height / 720f, 1f));
 		
 		if (serverState == SERVERSTATE.STAY) switch (no) {
 			case 1:
