@@ -10,18 +10,18 @@ public class CameraEffectScript : MonoBehaviour {
 	public void Effect() {
 		//ブルーム
 		if (SystemScript.bloom) { //SystemScriptで定義しているほうのbloomに置き換え
-			((Behaviour)GetComponent<Bloom> ()).enabled = true;
+			GetComponent<Bloom> ().enabled = true;
 			GetComponent<Camera> ().hdr = true;
 		} else {
-			((Behaviour)GetComponent<Bloom> ()).enabled = false;
+			GetComponent<Bloom> ().enabled = false;
 			GetComponent<Camera> ().hdr = false;
 		}
 
 		//アンチエイリアス
 		if (SystemScript.antialiasing) {
-			((Behaviour)GetComponent<AntialiasingAsPostEffect> ()).enabled = true;
+			GetComponent<AntialiasingAsPostEffect> ().enabled = true;
 		} else {
-			((Behaviour)GetComponent<AntialiasingAsPostEffect> ()).enabled = false;
+			GetComponent<AntialiasingAsPostEffect> ().enabled = false;
 		}
 	}
 }
