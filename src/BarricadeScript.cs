@@ -110,7 +110,7 @@ public class BarricadeScript : MonoBehaviour {
         Vector3 xx = new Vector3(0, 0, 0) + yy;
         Vector3 dspPosition = Camera.main.WorldToScreenPoint(xx);
 
-        dspPosition = new Vector3(((float)dspPosition.x / (Screen.width / 1280.0f)), 720.0f - ((float)dspPosition.y / (Screen.height / 720.0f)), dspPosition.z);
+        dspPosition = new Vector3((dspPosition.x / (Screen.width / 1280.0f)), 720.0f - (dspPosition.y / (Screen.height / 720.0f)), dspPosition.z);
 
 
 
