@@ -48,8 +48,7 @@ public class ItemHomeEnterScript : MonoBehaviour {
 		audioS.transform.localPosition = Vector3.zero;
 		ht = GameSystemScript.ItemData(itemScript.ItemKind);
 		if(GameSystemScript.seHakusyu == null) {
-			string seStr = "Se/63530__florian-reinke__clap";
-			GameSystemScript.seHakusyu = Resources.Load(seStr, typeof(AudioClip)) as AudioClip;
+			GameSystemScript.seHakusyu = Resources.Load("Se/63530__florian-reinke__clap", typeof(AudioClip)) as AudioClip;
 		}
 		hakusyuFlg = false;
 	}
