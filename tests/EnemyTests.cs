@@ -1,4 +1,4 @@
-// Field enemies, the crow, the silkworm and the spawners (J23-J26), played in World's Area.
+// Field enemies, the crow, the silkworm and the spawners, played in World's Area.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// J6-J13, J35: the house, the day, the gates and floors, the pause menu, game over and the ending.
+// The house, the day, the gates and floors, the pause menu, game over and the ending.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// The things of the marks, barricades, items and memos jobs, built on World's objects: placed marks and mark-ups,
+// The things of the marks, barricades, items and memos, built on World's objects: placed marks and mark-ups,
 // mark boxes, carried items, and the scene "ItemHouseEnter" that presents a unique item.
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Player and dolls (J14-J18): Alice's move, grab and throw, kick, the party's commands, the dolls' attacks,
+// Player and dolls: Alice's move, grab and throw, kick, the party's commands, the dolls' attacks,
 // damage and healing, played in the Area built by World.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Marks, barricades, items and memos (J19-J22), played in the Area built by World with the things of ItemWorld.
+// Marks, barricades, items and memos, played in the Area built by World with the things of ItemWorld.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
