@@ -49,10 +49,10 @@ public class FpsScript : MonoBehaviour {
 			float t = GameDataScript.gameTime + Time.time - GameSystemScript.gameStartTime;
 			// Splits the seconds into hours, minutes and seconds: 3725 gives 1, 2 and 5, which
 			// formats as "  1:02:05".
-			int ts1 = (int)t / 3600;
-			int ts2 = (int)t % 3600 / 60;
-			int ts3 = (int)t % 3600 % 60;
-			gameTime = ts1.ToString("0").PadLeft(3) + ":" + ts2.ToString("00").PadLeft(2) + ":" + ts3.ToString("00");
+			int hours = (int)t / 3600;
+			int minutes = (int)t % 3600 / 60;
+			int seconds = (int)t % 3600 % 60;
+			gameTime = hours.ToString("0").PadLeft(3) + ":" + minutes.ToString("00").PadLeft(2) + ":" + seconds.ToString("00");
 		}
 	}
 
