@@ -2409,7 +2409,6 @@ public class GameSystemScript : MonoBehaviour {
 		using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read)) {
 			BinaryFormatter formatter = new BinaryFormatter();          
 			object loadData = formatter.Deserialize(fs);
-			fs.Close();
 			return loadData;
 		}
 	}
